@@ -1,0 +1,143 @@
+using UnityEngine;
+using System;
+
+
+
+
+[Serializable]
+public class GUIController_Entry_Game : MonoBehaviour
+{
+
+public GUITexture GTexture;
+public GUITexture GTextureBG;
+public void Start()
+{
+
+	float  imageAspectRatio;
+	float  backgroundTextureRatio;
+	
+	Rect backgroundInset = GTextureBG.pixelInset;
+	//Fit the background image height to the device screen height
+	backgroundInset.height = Screen.height;
+	
+	//Fit the background image width to the device screen width
+	backgroundInset.width = Screen.width;
+	GTextureBG.pixelInset = backgroundInset;
+	
+	//Make sure the background is displayed straight
+	Vector3 backgroundPosition = GTextureBG.transform.position;
+	// The background inset is in pixels from the transform origin, so placing the transform at
+	// viewport 0,0 makes the full-screen inset start at the bottom-left corner.
+	backgroundPosition.x = 0;
+	GTextureBG.transform.position = backgroundPosition;
+	backgroundPosition.y = 0;
+	GTextureBG.transform.position = backgroundPosition;
+	
+	
+	//A quantity to be used in calculations below
+	imageAspectRatio = GTexture.pixelInset.width / GTexture.pixelInset.height;
+	backgroundTextureRatio = GTexture.pixelInset.height / GTexture.pixelInset.width;
+	
+	Rect inset = GTexture.pixelInset;
+	//Make the object full height
+	inset.height = Screen.height;
+	
+	//Based on the full height, determine width to maintain aspect ratio
+	inset.width = imageAspectRatio * inset.height;
+	
+	//Check if the object exceeds the width of the screen
+	if(inset.width > Screen.width)
+	{
+		//if so, make it full width and give it a height which will maintain the aspect ratio
+		
+		inset.width = Screen.width;
+		inset.height = backgroundTextureRatio * inset.width;
+		
+	}
+	
+	//Center the object
+	inset.x = 0 - inset.width / 2;
+	inset.y = 0 - inset.height / 2;
+	GTexture.pixelInset = inset;
+	
+	Vector3 position = GTexture.transform.position;
+	position.x = 0.5f ;
+	GTexture.transform.position = position;
+	position.y = 0.5f ;
+	GTexture.transform.position = position;
+
+}
+
+public void WakeUp()
+{
+	GTexture.enabled= true;
+GTextureBG.enabled = true;	
+// Loads the game level by name; the name has to match a scene included in the build.
+Application.LoadLevel("GameLevel03");
+}
+}
+
+
+[Serializable]
+public class GUIController_Entry_Menu : MonoBehaviour
+{
+
+public GUITexture GTexture;
+public GUITexture GTextureBG;
+public void Start()
+{
+	
+	float  imageAspectRatio;
+	float  backgroundTextureRatio;
+	
+	Rect backgroundInset = GTextureBG.pixelInset;
+	//Fit the background image height to the device screen height
+	backgroundInset.height = Screen.height;
+	
+	//Fit the background image width to the device screen width
+	backgroundInset.width = Screen.width;
+	GTextureBG.pixelInset = backgroundInset;
+	
+	//Make sure the background is displayed straight
+	Vector3 backgroundPosition = GTextureBG.transform.position;
+	backgroundPosition.x = 0;
+	GTextureBG.transform.position = backgroundPosition;
+	backgroundPosition.y = 0;
+	GTextureBG.transform.position = backgroundPosition;
+	
+	
+	//A quantity to be used in calculations below
+	imageAspectRatio = GTexture.pixelInset.width / GTexture.pixelInset.height;
+	backgroundTextureRatio = GTexture.pixelInset.height / GTexture.pixelInset.width;
+	
+	Rect inset = GTexture.pixelInset;
+	//Make the object full height
+	inset.height = Screen.height;
+	
+	//Based on the full height, determine width to maintain aspect ratio
+	inset.width = imageAspectRatio * inset.height;
+	
+	//Check if the object exceeds the width of the screen
+	if(inset.width > Screen.width)
+	{
+		//if so, make it full width and give it a height which will maintain the aspect ratio
+		
+		inset.width = Screen.width;
+		inset.height = backgroundTextureRatio * inset.width;
+		
+	}
+	
+	//Center the object
+	inset.x = 0 - inset.width / 2;
+	inset.y = 0 - inset.height / 2;
+	GTexture.pixelInset = inset;
+	
+	Vector3 position = GTexture.transform.position;
+	position.x = 0.5f ;
+	GTexture.transform.position = position;
+	position.y = 0.5f ;
+	GTexture.transform.position = position;
+// The menu level is loaded straight from Start, right after the splash has been laid out.
+Application.LoadLevel("MainMenu01");
+}
+}

@@ -1,0 +1,32 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class GUI_SwitchHitTest : MonoBehaviour
+{
+    public GUIController_Menu GUIControllerScript;
+
+    /// <summary>
+    /// Name of the method invoked on the menu controller when this switch is tapped.
+    /// </summary>
+    public string OnTouchDown;
+
+    public virtual void OnGUI()
+    {
+    }
+
+    public virtual void Update()
+    {
+        // Fires on release, not press, and only if the pointer is still over this texture.
+        if (Input.GetMouseButtonUp(0) && base.guiTexture.HitTest(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f)))
+        {
+            GUIControllerScript.SendMessage(OnTouchDown);
+        }
+    }
+
+    public void Main()
+    {
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+using Object = UnityEngine.Object;
+
+[Serializable]
+public class GameCorridorGeneration : MonoBehaviour
+{
+    public Transform[] corridors;
+
+    public Transform sectorEnterance;
+
+    private Transform sectorEnteranceObject;
+
+    private Transform[] corridorObjects;
+
+    private int sectorLength;
+
+    private int sectorDistanceToNewSector;
+
+    private int currentSector;
+
+    private GameObject currentAircraft;
+
+    public GameCorridorGeneration()
+    {
+        // Each corridor is 206 units long along z; a new sector is built once the aircraft passes
+        // 26 units into the current one.
+        sectorLength = 206;
+        sectorDistanceToNewSector = 26;
+    }
+
+    public virtual void Awake()
+    {
+        // One slot per corridor prefab; sector n uses corridors[n], so the corridor count limits
+        // how many sectors can be built.
+        corridorObjects = new Transform[((Array)corridors).Length];
+        corridorObjects[currentSector] = (Transform)Instantiate(corridors[0], Vector3.zero, Quaternion.identity);
+        ((Component)corridorObjects[currentSector]).tag = "Corridor";
+        sectorEnteranceObject = (Transform)Instantiate(sectorEnterance, Vector3.zero, Quaternion.identity);
+        ((Component)sectorEnteranceObject).tag = "SectorEnterance";
+    }
+
+    public virtual void Start()
+    {
+        currentAircraft = GameObject.FindWithTag("Aircraft");
+        if ((bool)currentAircraft)
+        {
+            Debug.Log("Ok - Aircraft");
+        }
+        else
+        {
+            Debug.Log("Error - No Aircraft");
+        }
+    }
+
+    public virtual void Update()
+    {
+        // Sector n begins at z = n * 206; with currentSector 1 the next one is built after z
+        // exceeds 232.
+        if ((bool)currentAircraft && currentAircraft.transform.position.z > checked(currentSector * sectorLength + sectorDistanceToNewSector))
+        {
+            currentSector = checked(currentSector + 1);
+            // Only the corridor two sectors behind is destroyed, so the current and previous ones
+            // stay loaded.
+            if (checked(currentSector - 2) >= 0)
+            {
+                Object.Destroy(((Component)corridorObjects[checked(currentSector - 2)]).gameObject);
+            }
+
+            // The entrance marker is placed at the start of the new sector.
+            Instantiate(sectorEnterance, new Vector3(0f, 0f, checked(currentSector * sectorLength)), Quaternion.identity);
+            ((Component)sectorEnteranceObject).tag = "SectorEnterance";
+            sectorEnteranceObject = corridorObjects[currentSector] = (Transform)Instantiate(
+                    corridors[currentSector],
+                    new Vector3(0f, 0f, checked(currentSector * sectorLength)),
+                    Quaternion.identity
+                );
+            ((Component)corridorObjects[currentSector]).tag = "Corridor";
+        }
+    }
+
+    public void Main()
+    {
+    }
+}
