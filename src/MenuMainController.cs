@@ -208,7 +208,7 @@ public class MenuMainController : MonoBehaviour
 	/// <summary>
 	/// AircraftNo 1 to 4 picks an aircraft; any other value does nothing.
 	/// </summary>
-	void UpdateAircrafts( int AircraftNo )
+	public void UpdateAircrafts( int AircraftNo )
 	{
 	
 		MenuSelectionAnimationController tmpSelectionAnimationController = null;
