@@ -34,6 +34,9 @@ namespace UnityEngine
 			Random.source = new System.Random(1);
 		}
 
+		/// <summary>The saved preferences, by key.</summary>
+		public static IEnumerable<KeyValuePair<string, object>> Prefs { get { return PlayerPrefs.values; } }
+
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void RegisterScene(int index, string name, Action builder)
 		{
