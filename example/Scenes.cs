@@ -226,6 +226,28 @@ public static class Scenes
 		Add<Rigidbody>(cube);
 		Add<ControllerGameCube>(cube);
 
+		// The aircraft frames come before the menu controller, so that their Start (which names their saved
+		// keys) runs before the menu hides them.
+		GUIController_PopUp popUp = Add<GUIController_PopUp>(Obj("PopUp"));
+		popUp.TextLayer = Gui("PopUpText", Tex("popup_text", 512, 256));
+		popUp.ButtonOk = PopUpButton(popUp, "PopUpOk", "Approve");
+		popUp.ButtonCancel = PopUpButton(popUp, "PopUpCancel", "Cancel");
+		popUp.ImageScreenRate = new Vector2(0.6f, 0.6f);
+		popUp.ProtectImageRate = true;
+		popUp.PositionOfImage = new Vector2(0.3f, 0.2f);
+		popUp.FrameMenuBlur = Gui("PopUpBlur", Tex("blur", 64, 64));
+		popUp.RenderBlur = true;
+
+		GUITexture[] frames = {
+			AircraftFrame(null, popUp, menuMain, 1, 0, 0),
+			AircraftFrame(null, popUp, menuMain, 2, 50, 1),
+			AircraftFrame(null, popUp, menuMain, 3, 150, 3),
+			AircraftFrame(null, popUp, menuMain, 4, 300, 5) };
+		popUp.ASMControllerScript1 = (GUI_AircraftSmHitController)frames[0].GetComponent(typeof(GUI_AircraftSmHitController));
+		popUp.ASMControllerScript2 = (GUI_AircraftSmHitController)frames[1].GetComponent(typeof(GUI_AircraftSmHitController));
+		popUp.ASMControllerScript3 = (GUI_AircraftSmHitController)frames[2].GetComponent(typeof(GUI_AircraftSmHitController));
+		popUp.ASMControllerScript4 = (GUI_AircraftSmHitController)frames[3].GetComponent(typeof(GUI_AircraftSmHitController));
+
 		GUIController_Menu menu = Add<GUIController_Menu>(Obj("MenuGUI"));
 		menu.MainMenuCont = menuMain;
 		menu.RenderGUI = true;
@@ -263,25 +285,11 @@ public static class Scenes
 		menu.SwitchOffCamera = Tex("switch_off", 128, 64);
 		menu.SwitchOffReverseControl = Tex("switch_off", 128, 64);
 
-		GUIController_PopUp popUp = Add<GUIController_PopUp>(Obj("PopUp"));
-		popUp.TextLayer = Gui("PopUpText", Tex("popup_text", 512, 256));
-		popUp.ButtonOk = PopUpButton(popUp, "PopUpOk", "Approve");
-		popUp.ButtonCancel = PopUpButton(popUp, "PopUpCancel", "Cancel");
-		popUp.ImageScreenRate = new Vector2(0.6f, 0.6f);
-		popUp.ProtectImageRate = true;
-		popUp.PositionOfImage = new Vector2(0.3f, 0.2f);
-		popUp.FrameMenuBlur = Gui("PopUpBlur", Tex("blur", 64, 64));
-		popUp.RenderBlur = true;
-
-		menu.FrameAirCraft1 = AircraftFrame(menu, popUp, menuMain, 1, 0, 0);
-		menu.FrameAirCraft2 = AircraftFrame(menu, popUp, menuMain, 2, 50, 1);
-		menu.FrameAirCraft3 = AircraftFrame(menu, popUp, menuMain, 3, 150, 3);
-		menu.FrameAirCraft4 = AircraftFrame(menu, popUp, menuMain, 4, 300, 5);
-		popUp.ASMControllerScript1 = (GUI_AircraftSmHitController)menu.FrameAirCraft1.GetComponent(typeof(GUI_AircraftSmHitController));
-		popUp.ASMControllerScript2 = (GUI_AircraftSmHitController)menu.FrameAirCraft2.GetComponent(typeof(GUI_AircraftSmHitController));
-		popUp.ASMControllerScript3 = (GUI_AircraftSmHitController)menu.FrameAirCraft3.GetComponent(typeof(GUI_AircraftSmHitController));
-		popUp.ASMControllerScript4 = (GUI_AircraftSmHitController)menu.FrameAirCraft4.GetComponent(typeof(GUI_AircraftSmHitController));
-
+		menu.FrameAirCraft1 = frames[0];
+		menu.FrameAirCraft2 = frames[1];
+		menu.FrameAirCraft3 = frames[2];
+		menu.FrameAirCraft4 = frames[3];
+		foreach (GUITexture frame in frames) ((GUI_AircraftSmHitController)frame.GetComponent(typeof(GUI_AircraftSmHitController))).GUIControllerScript = menu;
 		menu.FrameHowTo = Gui("FrameHowTo", Tex("howto_1", 512, 384));
 		menu.HowTo1 = (Texture2D)menu.FrameHowTo.texture;
 		menu.HowTo2 = Tex("howto_2", 512, 384);

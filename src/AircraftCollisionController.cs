@@ -40,4 +40,9 @@ public class AircraftCollisionController : MonoBehaviour
             scriptLogicGame.EnterNextSector(otherTransform);
         }
     }
+    void OnCollisionEnter (Collision collision)
+    {
+        //collisions that are not triggers are the corridor walls, they make wall sparks
+        scriptLogicGame.SparkOnWall(collision);
+    }
 }

@@ -31,6 +31,8 @@ public Vector2 IndexRates;
 public int SpaceBetweenTwoBonusesInPixels;
 
 BonusType[] ActiveBonus;
+//The slot values that GameLogic reads from "CurrentBonus1".."CurrentBonus4", by BonusType
+static string[] BonusPrefsValues = {"", "bonusShield", "bonusTime", "bonusWeapon"};
 Texture2D EmptyBonus;
 GUITexture[] Bonuses;
 
@@ -40,6 +42,7 @@ public void Start()
 	// slot and a value of zero leaves them empty.
 	Bonuses= new GUITexture[PlayerPrefs.GetInt("SelectedCar")];
 	ActiveBonus = new BonusType[PlayerPrefs.GetInt("SelectedCar")];
+	SaveBonuses();
 	
 	Bonus.enabled = false;
 	if(RenderGUI)
@@ -70,6 +73,19 @@ public void ResetBonuses()
 			Bonuses[x].texture = EmptyBonus;	
 		}
 	}
+	SaveBonuses();
+}
+
+/// <summary>
+/// Writes every slot to "CurrentBonus" + (slot + 1), where GameLogic's hasWeapon, hasShield and
+/// hasTime read it; slots past the slot count are written empty.
+/// </summary>
+public void SaveBonuses()
+{
+	for (int x=0;x<4;x++)
+	{
+		PlayerPrefs.SetString("CurrentBonus"+(x+1), x<ActiveBonus.Length ? BonusPrefsValues[(int)ActiveBonus[x]] : "");
+	}
 }
 
 /// <summary>
@@ -85,6 +101,7 @@ public void EarnedShield()
 		{
 			ActiveBonus[index] = BonusType.BonusTypeShield;
 			Bonuses[index].texture = ShieldBonus;
+			SaveBonuses();
 			return;
 		}
 	}
@@ -92,6 +109,7 @@ public void EarnedShield()
 	// this is -1.
 	ActiveBonus[index -1 ] = BonusType.BonusTypeShield;
 	Bonuses[index -1 ].texture = ShieldBonus;
+	SaveBonuses();
 
 }
 
@@ -107,11 +125,13 @@ public void EarnedTime()
 		{
 			ActiveBonus[index] = BonusType.BonusTypeTime;
 			Bonuses[index].texture =TimeBonus;
+			SaveBonuses();
 			return;
 		}
 	}
 	ActiveBonus[index -1 ] = BonusType.BonusTypeTime;
 	Bonuses[index -1 ].texture = TimeBonus;
+	SaveBonuses();
 	
 }
 
@@ -127,17 +147,20 @@ public void EarnedWeapon()
 		{
 			ActiveBonus[index] = BonusType.BonusTypeWeapon;
 			Bonuses[index].texture = WeaponBonus;
+			SaveBonuses();
 			return;
 		}
 	}
 	ActiveBonus[index -1 ] = BonusType.BonusTypeWeapon;
 	Bonuses[index - 1].texture = WeaponBonus;
+	SaveBonuses();
 }
 
 public void UsedBonus(int index)
 {
 	Bonuses[index].texture= EmptyBonus;
 	ActiveBonus[index]=BonusType.BonusTypeNone;
+	SaveBonuses();
 	
 }
 

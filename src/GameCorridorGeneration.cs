@@ -69,10 +69,12 @@ public class GameCorridorGeneration : MonoBehaviour
                 Object.Destroy(((Component)corridorObjects[checked(currentSector - 2)]).gameObject);
             }
 
-            // The entrance marker is placed at the start of the new sector.
-            Instantiate(sectorEnterance, new Vector3(0f, 0f, checked(currentSector * sectorLength)), Quaternion.identity);
+            // The entrance marker is placed at the start of the new sector and named with its number,
+            // which GameLogic.EnterNextSector reads after the first 15 characters.
+            sectorEnteranceObject = (Transform)Instantiate(sectorEnterance, new Vector3(0f, 0f, checked(currentSector * sectorLength)), Quaternion.identity);
             ((Component)sectorEnteranceObject).tag = "SectorEnterance";
-            sectorEnteranceObject = corridorObjects[currentSector] = (Transform)Instantiate(
+            ((Component)sectorEnteranceObject).name = "SectorEnterance" + currentSector;
+            corridorObjects[currentSector] = (Transform)Instantiate(
                     corridors[currentSector],
                     new Vector3(0f, 0f, checked(currentSector * sectorLength)),
                     Quaternion.identity

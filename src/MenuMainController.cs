@@ -216,19 +216,19 @@ public class MenuMainController : MonoBehaviour
 		switch (AircraftNo)
 		{
 			case 1:
-			tmpSelectionAnimationController = selectionAircraft1Prefab.GetComponent("MenuSelectionAnimationController") as MenuSelectionAnimationController;
+			tmpSelectionAnimationController = selectionAircraft1.GetComponent("MenuSelectionAnimationController") as MenuSelectionAnimationController;
 			tmpSelectionAnimationController.UpdateAircrafIsPurchased();
 			break;
 			case 2:
-			tmpSelectionAnimationController = selectionAircraft2Prefab.GetComponent("MenuSelectionAnimationController") as MenuSelectionAnimationController;
+			tmpSelectionAnimationController = selectionAircraft2.GetComponent("MenuSelectionAnimationController") as MenuSelectionAnimationController;
 			tmpSelectionAnimationController.UpdateAircrafIsPurchased();
 			break;
 			case 3:
-			tmpSelectionAnimationController = selectionAircraft3Prefab.GetComponent("MenuSelectionAnimationController") as MenuSelectionAnimationController;
+			tmpSelectionAnimationController = selectionAircraft3.GetComponent("MenuSelectionAnimationController") as MenuSelectionAnimationController;
 			tmpSelectionAnimationController.UpdateAircrafIsPurchased();
 			break;
 			case 4:
-			tmpSelectionAnimationController = selectionAircraft4Prefab.GetComponent("MenuSelectionAnimationController") as MenuSelectionAnimationController;
+			tmpSelectionAnimationController = selectionAircraft4.GetComponent("MenuSelectionAnimationController") as MenuSelectionAnimationController;
 			tmpSelectionAnimationController.UpdateAircrafIsPurchased();
 			break;
 		}

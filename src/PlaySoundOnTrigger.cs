@@ -21,5 +21,6 @@ public class PlaySoundOnTrigger : MonoBehaviour {
 		playedOnce = true;
 		
 		Debug.Log("PlaySound OnTriggerEnter ");
+		audio.Play();
 	}
 }
