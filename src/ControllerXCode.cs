@@ -91,10 +91,11 @@ public class ControllerXCode : MonoBehaviour
 		PlayerPrefs.SetString("UnityState", "Awaked");
 		isUserAlive = true;
 		isGameFinished = false;
+		isGamePaused = false;
 		isDebug = isDebugMode;
 		debugAircraft = debugAircraftIndex;
 		// The statics are reset here because they outlive scene loads; without the reset a restart
-		// would begin with the previous run's dead or finished state.
+		// would begin with the previous run's dead, finished or paused state.
 		this.initializeGame();
 	}
 	

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The stand-in engine keeps static state: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the example's scenes through the host side, as a user of the example would.</summary>
+static class Play
+{
+	public static void Boot(bool debug = false)
+	{
+		EngineHost.Reset();
+		EngineHost.Output = null;
+		Scenes.Register(debug);
+		EngineHost.LoadLevel(0);
+		EngineHost.Step(1);
+	}
+
+	public static void Do(string command) { Assert.True(Program.Command(command)); }
+
+	public static string Shown(string name)
+	{
+		return EngineHost.ScreenLines().FirstOrDefault(l => l.StartsWith(name + " [") || l.StartsWith(name + " \""));
+	}
+
+	public static float[] RectOf(string name)
+	{
+		string[] w = Shown(name).Split(' ');
+		int at = Array.IndexOf(w, "x");
+		return new[] { w[at + 1], w[at + 3], w[at + 5], w[at + 7] }.Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+	}
+
+	public static string Center(string name)
+	{
+		float[] r = RectOf(name);
+		return (r[0] + r[2] / 2).ToString(CultureInfo.InvariantCulture) + " " + (r[1] + r[3] / 2).ToString(CultureInfo.InvariantCulture);
+	}
+
+	public static void Tap(string name) { Do("tap " + Center(name)); }
+
+	public static GameObject Find(string name, string tag = "Untagged")
+	{
+		return GameObject.FindGameObjectsWithTag(tag).FirstOrDefault(g => g.name == name);
+	}
+
+	public static T Get<T>(string name, string tag = "Untagged") where T : Component { return (T)Find(name, tag).GetComponent(typeof(T)); }
+
+	public static T Field<T>(object target, string name)
+	{
+		return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+	}
+
+	public static int Mark() { return EngineHost.Log.Count; }
+	public static List<string> Since(int mark) { return EngineHost.Log.Skip(mark).ToList(); }
+
+	public static Transform Aircraft { get { return ControllerXCode.currentAircraftTransform; } }
+	public static GameLogic Logic { get { return ControllerXCode.sciptGameLogic; } }
+
+	/// <summary>From the main menu, picks a playable aircraft and waits for the game scene.</summary>
+	public static void StartFlight(int aircraft = 1)
+	{
+		Tap("ButtonPlay");
+		Tap("FrameAirCraft" + aircraft);
+		Assert.Equal("GameLevel03", EngineHost.LoadedSceneName);
+	}
+
+	/// <summary>Straight on until the aircraft passes z (or the flight ends).</summary>
+	public static void FlyTo(float z)
+	{
+		for (int i = 0; i < 20000 && Aircraft && Aircraft.position.z < z; i++) EngineHost.Step(1);
+	}
+
+	/// <summary>A whole flawless run of aircraft 1 from the main menu, ended on the you-won screen.</summary>
+	public static void FlyWholeRun()
+	{
+		StartFlight();
+		for (int i = 0; i < 20000 && Shown("YouWonTitle") == null; i++) EngineHost.Step(1);
+		Assert.NotNull(Shown("YouWonTitle"));
+	}
+}
