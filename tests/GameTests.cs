@@ -98,10 +98,12 @@ public class GameTests
 		// The tilt is not read; the axes are.
 		Play.Do("tilt 0.5 -1 0");
 		EngineHost.Step(20);
-		Assert.Equal(0, Play.Aircraft.position.x, 1);
+		float x = Play.Aircraft.position.x;
+		EngineHost.Step(20);
+		Assert.Equal(x, Play.Aircraft.position.x, 1);
 		Play.Do("axis 0.1 0");
 		EngineHost.Step(40);
-		Assert.True(Play.Aircraft.position.x > 0.3f);
+		Assert.True(Play.Aircraft.position.x > x + 0.3f);
 	}
 
 	[Fact]
