@@ -345,4 +345,153 @@ public class GameTests
 		Assert.False(Play.Aircraft);
 		Assert.NotNull(Play.Shown("YouWonTitle"));
 	}
+
+	static void TapSlot(string texture)
+	{
+		Play.Do("tap " + Play.CenterIn(EngineHost.ScreenLines().First(l => l.Contains("[" + texture + "]"))));
+	}
+
+	static Transform[] Bonuses()
+	{
+		return Tagged("BonusTime").Concat(Tagged("BonusShield")).Concat(Tagged("BonusWeapon")).OrderByDescending(b => b.transform.position.z).Select(b => b.transform).ToArray();
+	}
+
+	[Fact]
+	public void BonusSlotsFireSlowTimeAndShield()
+	{
+		StartGame(3);
+		GameObject gate = Gate(2, "Gate01.");
+		Play.FlyTo(gate.transform.position.z - 40);
+		Play.Logic.BonusControllerScript.ResetBonuses();
+		Transform[] bonuses = Bonuses();
+		Play.Logic.EarnTime(bonuses[0]);
+		Play.Logic.EarnShield(bonuses[1]);
+		Play.Logic.EarnWeapon(bonuses[2]);
+		EngineHost.Step(1);
+
+		// Rockets, three for aircraft 3, fly ahead of the aircraft and blow up the gate in its way.
+		Play.Aircraft.position = new Vector3(gate.transform.position.x, 1.5f, Play.Aircraft.position.z);
+		int mark = Play.Mark();
+		TapSlot("bonus_weapon");
+		EngineHost.Step(12);
+		Assert.Equal(3, Play.Since(mark).Count(l => l == "Rocket is launced"));
+		Assert.Equal(-1, Play.Aircraft.animation["C4D Animation Take"].speed);
+		Play.FlyTo(gate.transform.position.z + 2);
+		Assert.False(gate);
+		Assert.Contains("sound rocket_explosion volume 0.25", Play.Since(mark));
+		Assert.True(ControllerXCode.isUserAlive);
+
+		// The shield lets the aircraft through a gate for about two seconds.
+		TapSlot("bonus_shield");
+		Assert.True(Play.Aircraft.Find("Shield").light.enabled);
+		GameObject next = Tagged("Gate").Where(g => g.transform.position.z > Play.Aircraft.position.z + 5).OrderBy(g => g.transform.position.z).First();
+		Play.Aircraft.position = next.transform.position - new Vector3(0, 0, 1);
+		mark = Play.Mark();
+		EngineHost.Step(10);
+		Assert.DoesNotContain("User chrashed", Play.Since(mark));
+		EngineHost.Step(140);
+		Assert.False(Play.Aircraft.Find("Shield").light.enabled);
+
+		// Time slows the game and the music, adds heartbeat and blur; a second use waits for it.
+		Play.Aircraft.position = new Vector3(0, 1.5f, Play.Aircraft.position.z);
+		TapSlot("bonus_time");
+		Play.Do("input 9");
+		EngineHost.Step(20);
+		Assert.True(Time.timeScale < 1);
+		Assert.True(ControllerXCode.audioSourceMusicGame.pitch < 1);
+		Assert.True(ControllerXCode.audioSourceHeartBeatGame.volume > 0);
+		Assert.True(ControllerXCode.currentCameraMotionBlur.enabled);
+		Assert.Contains("TimeBonus is in USE", EngineHost.Log);
+		EngineHost.Step(400);
+		Assert.Contains("Use Time Bonus After Usage", EngineHost.Log);
+		EngineHost.Step(400);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(1, ControllerXCode.audioSourceMusicGame.pitch, 3);
+		Assert.False(ControllerXCode.currentCameraMotionBlur.enabled);
+	}
+
+	[Fact]
+	public void PauseResumeRestartAndExit()
+	{
+		StartGame(1);
+		Play.FlyTo(100);
+		Assert.True(GameLogic.coinCounter > 0);
+		Assert.Equal(GameLogic.coinCounter.ToString(), Play.Shown("CoinCounter").Split('"')[1]);
+		Assert.Equal(PlayerPrefs.GetFloat("DistanceTraveled") / 2690 * 960, Play.RectOf("DistanceBarFull")[2], 0);
+		Play.Tap("Pause");
+		Assert.Equal(GameLogic.coinCounter, PlayerPrefs.GetInt("EarnedCoins"));
+		Assert.Equal(0, Time.timeScale);
+		foreach (string shown in new[] { "PausedTitle", "Resume", "Restart", "Exit" }) Assert.NotNull(Play.Shown(shown));
+		Assert.Null(Play.Shown("Pause"));
+		float z = Play.Aircraft.position.z;
+		EngineHost.Step(10);
+		Assert.Equal(z, Play.Aircraft.position.z);
+		Play.Tap("Resume");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Null(Play.Shown("PausedTitle"));
+		Assert.NotNull(Play.Shown("Pause"));
+
+		Play.FlyTo(200);
+		Play.Do("pause-app");
+		Assert.Equal(GameLogic.coinCounter, PlayerPrefs.GetInt("EarnedCoins"));
+
+		// A restart from the pause screen begins a new run that builds its map again.
+		Play.Tap("Pause");
+		Play.Tap("Restart");
+		Assert.Equal(5, Play.Aircraft.position.z, 0);
+		Assert.False(ControllerXCode.isGamePaused);
+		Play.FlyTo(400);
+		Assert.Contains(Tagged("Untagged"), g => g.name.StartsWith("CoinSet") && g.transform.position.z > 400);
+
+		Play.Tap("Pause");
+		Play.Tap("Exit");
+		Assert.Equal("MenuEntry00", EngineHost.LoadedSceneName);
+		EngineHost.Step(1);
+		Assert.Equal("MainMenu01", EngineHost.LoadedSceneName);
+	}
+
+	[Fact]
+	public void EffectsExpireLightPulseRotorLoopsSoundsPlayOnceAndWallsSpark()
+	{
+		StartGame(1);
+		Play.Logic.EarnShield(Bonuses()[0]);
+		EngineHost.Step(1);
+		Assert.NotNull(Play.Find("ExplosionShieldBonus(Clone)"));
+		EngineHost.Step(50);
+		Assert.Null(Play.Find("ExplosionShieldBonus(Clone)"));
+
+		GameObject parent = new GameObject("Parent");
+		GameObject child = new GameObject("Child");
+		child.transform.parent = parent.transform;
+		((TimedObjectDestructor)parent.AddComponent(typeof(TimedObjectDestructor))).detachChildren = true;
+		EngineHost.Step(51);
+		Assert.False(parent);
+		Assert.True(child);
+		Assert.Null(child.transform.parent);
+
+		Light coinLight = Tagged("Coin").First().transform.light;
+		Assert.Equal(Mathf.Sin(Time.time), coinLight.intensity, 4);
+
+		Animation rotor = Play.Aircraft.Find("Rotor").animation;
+		Assert.Equal(WrapMode.Loop, rotor.wrapMode);
+		Assert.True(rotor.IsPlaying("C4D Animation Take"));
+
+		Transform enterance = Tagged("SectorEnterance").First().transform;
+		int mark = Play.Mark();
+		enterance.SendMessage("OnTriggerEnter", Play.Aircraft.collider);
+		enterance.SendMessage("OnTriggerEnter", Play.Aircraft.collider);
+		Assert.Single(Play.Since(mark), l => l == "sound sector_enter volume 1");
+		((PlaySoundOnTrigger)enterance.GetComponent(typeof(PlaySoundOnTrigger))).onlyPlayOnce = false;
+		enterance.SendMessage("OnTriggerEnter", Play.Aircraft.collider);
+		Assert.Equal(2, Play.Since(mark).Count(l => l == "sound sector_enter volume 1"));
+
+		// Through the right wall and back: one spark each way.
+		mark = Play.Mark();
+		Play.Do("tilt 0.3 -1 0");
+		EngineHost.Step(60);
+		Assert.Single(Play.Since(mark), l => l.StartsWith("sound wall_spark_"));
+		Play.Do("tilt -0.3 -1 0");
+		for (int i = 0; i < 200 && Play.Aircraft.position.x > 0; i++) EngineHost.Step(1);
+		Assert.Equal(2, Play.Since(mark).Count(l => l.StartsWith("sound wall_spark_")));
+	}
 }

@@ -28,16 +28,20 @@ static class Play
 		return EngineHost.ScreenLines().FirstOrDefault(l => l.StartsWith(name + " [") || l.StartsWith(name + " \""));
 	}
 
-	public static float[] RectOf(string name)
+	public static float[] RectOf(string name) { return RectIn(Shown(name)); }
+
+	public static float[] RectIn(string line)
 	{
-		string[] w = Shown(name).Split(' ');
+		string[] w = line.Split(' ');
 		int at = Array.IndexOf(w, "x");
 		return new[] { w[at + 1], w[at + 3], w[at + 5], w[at + 7] }.Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 	}
 
-	public static string Center(string name)
+	public static string Center(string name) { return CenterIn(Shown(name)); }
+
+	public static string CenterIn(string line)
 	{
-		float[] r = RectOf(name);
+		float[] r = RectIn(line);
 		return (r[0] + r[2] / 2).ToString(CultureInfo.InvariantCulture) + " " + (r[1] + r[3] / 2).ToString(CultureInfo.InvariantCulture);
 	}
 
