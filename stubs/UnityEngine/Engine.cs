@@ -21,7 +21,7 @@ namespace UnityEngine
 		static HashSet<GameObject> visible = new HashSet<GameObject>();
 		internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static int pendingLoad = -1;
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 
 		internal sealed class Invocation
 		{
@@ -77,7 +77,7 @@ namespace UnityEngine
 
 		static MethodInfo Find(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
