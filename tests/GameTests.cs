@@ -4,14 +4,6 @@ using Xunit;
 
 public class GameTests
 {
-	static void StartGame(int aircraft)
-	{
-		Play.Boot();
-		PlayerPrefs.SetInt("SelectedCar", aircraft);
-		Play.Do("input 2");
-		Assert.Equal("GameLevel03", EngineHost.LoadedSceneName);
-	}
-
 	static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
 
 	[Fact]
@@ -138,7 +130,7 @@ public class GameTests
 	[Fact]
 	public void TiltSteersTheAircraftAndButtonsCalibrateAndTurn()
 	{
-		StartGame(1);
+		Play.StartGame(1);
 		EngineHost.Step(20);
 		float z = Play.Aircraft.position.z;
 		EngineHost.Step(10);
@@ -177,7 +169,7 @@ public class GameTests
 	[Fact]
 	public void CameraFollowsWithinItsBoxAndShowsYouWonAfterTheFinish()
 	{
-		StartGame(1);
+		Play.StartGame(1);
 		EngineHost.Step(30);
 		Transform cam = ControllerXCode.currentCamera.transform;
 		Assert.Equal(Play.Aircraft.position.z - 4, cam.position.z, 3);
@@ -198,7 +190,7 @@ public class GameTests
 	[Fact]
 	public void CorridorsAreBuiltAheadWithNumberedEntrancesAndRemovedBehind()
 	{
-		StartGame(1);
+		Play.StartGame(1);
 		Assert.Single(Tagged("Corridor"));
 		Play.FlyTo(30);
 		EngineHost.Step(1);
@@ -218,13 +210,13 @@ public class GameTests
 	[Fact]
 	public void CoinsAndBonusesAreMadeAheadAndRemovedOncePassed()
 	{
-		StartGame(1);
+		Play.StartGame(1);
 		Assert.True(CoinSetZ().Max() <= 320);
-		Assert.True(Tagged("BonusTime").Concat(Tagged("BonusShield")).Concat(Tagged("BonusWeapon")).Any());
+		Assert.True(Play.Bonuses().Any());
 		Play.FlyTo(300);
 		Assert.True(CoinSetZ().Max() > 320);
 		Assert.True(CoinSetZ().Min() > 300 - 10 - 20);
-		float lastBonus = Tagged("BonusTime").Concat(Tagged("BonusShield")).Concat(Tagged("BonusWeapon")).Max(b => b.transform.position.z);
+		float lastBonus = Play.Bonuses().Max(b => b.position.z);
 		Assert.True(lastBonus > 330);
 	}
 
@@ -236,7 +228,7 @@ public class GameTests
 	[Fact]
 	public void GatesGetCollidersAndAnimationsThatPlayWhenNearAndVisible()
 	{
-		StartGame(1);
+		Play.StartGame(1);
 		EngineHost.Step(1);
 		Assert.True(((Collider)Gate(1, "Gate01.").GetComponent(typeof(BoxCollider))).isTrigger);
 		Assert.True(((Collider)Gate(6, "Gate01.").GetComponent(typeof(MeshCollider))).isTrigger);
@@ -274,7 +266,7 @@ public class GameTests
 	[Fact]
 	public void PickUpsRaiseCountersFillSlotsAndVanish()
 	{
-		StartGame(2);
+		Play.StartGame(2);
 		GameObject coin = Tagged("Coin").Where(c => System.Math.Abs(c.transform.position.x) < 0.3f).OrderBy(c => c.transform.position.z).First();
 		int mark = Play.Mark();
 		Play.FlyTo(320);
@@ -285,7 +277,7 @@ public class GameTests
 		int bonuses = PlayerPrefs.GetInt("EarnedShields") + PlayerPrefs.GetInt("EarnedTimes") + PlayerPrefs.GetInt("EarnedWeapons");
 		Assert.True(bonuses >= 3);
 		Assert.Equal(0, EngineHost.ScreenLines().Count(l => l.Contains("[bonus_empty]")));
-		Assert.DoesNotContain(Tagged("BonusTime").Concat(Tagged("BonusShield")).Concat(Tagged("BonusWeapon")), b => b.transform.position.z < Play.Aircraft.position.z - 1 && System.Math.Abs(b.transform.position.x) < 0.5f);
+		Assert.DoesNotContain(Play.Bonuses(), b => b.position.z < Play.Aircraft.position.z - 1 && System.Math.Abs(b.position.x) < 0.5f);
 		Assert.True(PlayerPrefs.GetInt("EarnedWeapons") > 0);
 	}
 
@@ -351,19 +343,14 @@ public class GameTests
 		Play.Do("tap " + Play.CenterIn(EngineHost.ScreenLines().First(l => l.Contains("[" + texture + "]"))));
 	}
 
-	static Transform[] Bonuses()
-	{
-		return Tagged("BonusTime").Concat(Tagged("BonusShield")).Concat(Tagged("BonusWeapon")).OrderByDescending(b => b.transform.position.z).Select(b => b.transform).ToArray();
-	}
-
 	[Fact]
 	public void BonusSlotsFireSlowTimeAndShield()
 	{
-		StartGame(3);
+		Play.StartGame(3);
 		GameObject gate = Gate(2, "Gate01.");
 		Play.FlyTo(gate.transform.position.z - 40);
 		Play.Logic.BonusControllerScript.ResetBonuses();
-		Transform[] bonuses = Bonuses();
+		Transform[] bonuses = Play.Bonuses();
 		Play.Logic.EarnTime(bonuses[0]);
 		Play.Logic.EarnShield(bonuses[1]);
 		Play.Logic.EarnWeapon(bonuses[2]);
@@ -413,7 +400,7 @@ public class GameTests
 	[Fact]
 	public void PauseResumeRestartAndExit()
 	{
-		StartGame(1);
+		Play.StartGame(1);
 		Play.FlyTo(100);
 		Assert.True(GameLogic.coinCounter > 0);
 		Assert.Equal(GameLogic.coinCounter.ToString(), Play.Shown("CoinCounter").Split('"')[1]);
@@ -453,8 +440,8 @@ public class GameTests
 	[Fact]
 	public void EffectsExpireLightPulseRotorLoopsSoundsPlayOnceAndWallsSpark()
 	{
-		StartGame(1);
-		Play.Logic.EarnShield(Bonuses()[0]);
+		Play.StartGame(1);
+		Play.Logic.EarnShield(Play.Bonuses()[0]);
 		EngineHost.Step(1);
 		Assert.NotNull(Play.Find("ExplosionShieldBonus(Clone)"));
 		EngineHost.Step(50);

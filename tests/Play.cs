@@ -65,6 +65,22 @@ static class Play
 	public static Transform Aircraft { get { return ControllerXCode.currentAircraftTransform; } }
 	public static GameLogic Logic { get { return ControllerXCode.sciptGameLogic; } }
 
+	/// <summary>A new player that starts the game scene by host command with the given aircraft saved.</summary>
+	public static void StartGame(int aircraft)
+	{
+		Boot();
+		PlayerPrefs.SetInt("SelectedCar", aircraft);
+		Do("input 2");
+		Assert.Equal("GameLevel03", EngineHost.LoadedSceneName);
+	}
+
+	/// <summary>The bonuses in the scene, farthest first.</summary>
+	public static Transform[] Bonuses()
+	{
+		return new[] { "BonusTime", "BonusShield", "BonusWeapon" }.SelectMany(t => GameObject.FindGameObjectsWithTag(t))
+			.OrderByDescending(b => b.transform.position.z).Select(b => b.transform).ToArray();
+	}
+
 	/// <summary>From the main menu, picks a playable aircraft and waits for the game scene.</summary>
 	public static void StartFlight(int aircraft = 1)
 	{

@@ -6,18 +6,6 @@ using Xunit;
 
 public class RuleTests
 {
-	static void StartGame(int aircraft)
-	{
-		Play.Boot();
-		PlayerPrefs.SetInt("SelectedCar", aircraft);
-		Play.Do("input 2");
-	}
-
-	static Transform[] Bonuses()
-	{
-		return new[] { "BonusTime", "BonusShield", "BonusWeapon" }.SelectMany(t => GameObject.FindGameObjectsWithTag(t)).Select(b => b.transform).ToArray();
-	}
-
 	[Fact]
 	public void GateNamesGiveSectorLevelAndGateNumber()
 	{
@@ -68,10 +56,10 @@ public class RuleTests
 	[Fact]
 	public void WeaponStaysOpenWhileASlotHoldsOne()
 	{
-		StartGame(2);
+		Play.StartGame(2);
 		EngineHost.Step(20);
 		GameLogic logic = Play.Logic;
-		Transform[] bonuses = Bonuses();
+		Transform[] bonuses = Play.Bonuses();
 		logic.EarnWeapon(bonuses[0]);
 		Assert.True(Play.Field<bool>(logic, "isWeaponOpen"));
 		Assert.True(Play.Aircraft.animation.IsPlaying("C4D Animation Take"));
@@ -97,7 +85,7 @@ public class RuleTests
 	[Fact]
 	public void StarsComeInOrderAndOnlyWithoutALostLife()
 	{
-		StartGame(1);
+		Play.StartGame(1);
 		Enter(5);
 		Assert.Equal(0, PlayerPrefs.GetInt("CurrentStars"));
 		Enter(2);
@@ -150,7 +138,7 @@ public class RuleTests
 	[Fact]
 	public void MapIsDeletedInOrder()
 	{
-		StartGame(1);
+		Play.StartGame(1);
 		ControllerMapGeneration map = (ControllerMapGeneration)GameObject.FindWithTag("GameController").GetComponent(typeof(ControllerMapGeneration));
 		Transform first = Play.Field<Transform[]>(map, "coinSetObjects").First(c => c != null);
 		Vector3 place = first.position;
