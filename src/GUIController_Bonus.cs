@@ -39,9 +39,9 @@ GUITexture[] Bonuses;
 public void Start()
 {
 	// The slot count is read from the "SelectedCar" preference, so both arrays have one entry per
-	// slot and a value of zero leaves them empty.
-	Bonuses= new GUITexture[PlayerPrefs.GetInt("SelectedCar")];
-	ActiveBonus = new BonusType[PlayerPrefs.GetInt("SelectedCar")];
+	// slot; with no saved choice the game flies aircraft 1, which has one slot.
+	Bonuses= new GUITexture[PlayerPrefs.GetInt("SelectedCar", 1)];
+	ActiveBonus = new BonusType[PlayerPrefs.GetInt("SelectedCar", 1)];
 	SaveBonuses();
 	
 	Bonus.enabled = false;
@@ -352,8 +352,7 @@ public void CreateEmptyBonuses()
 	//Instantiates Other bonuses
 	for (int x = 1;x<Bonuses.Length;x++)	
 	{
-		// Clones start at slot 1 because slot 0 reuses the template itself; with zero slots the
-		// assignment to slot 0 is out of range.
+		// Clones start at slot 1 because slot 0 reuses the template itself.
 		Bonuses[x] = (GUITexture)Instantiate(Bonus);
 	}
 	
@@ -362,7 +361,7 @@ public void CreateEmptyBonuses()
 public void PlaceEmptyBonuses()
 {
 	//Places the Bonuses
-	for (int x = 0;x<PlayerPrefs.GetInt("SelectedCar");x++)
+	for (int x = 0;x<PlayerPrefs.GetInt("SelectedCar", 1);x++)
 	{
 		//If it is the First Bonus set the position as PositionOfFirstBonus
 		if (x==0) 

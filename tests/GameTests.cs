@@ -17,12 +17,17 @@ public class GameTests
 		Play.Do("input 11");
 		Assert.False(Play.Field<Transform>(menu, "selectionPlatform"));
 
-		PlayerPrefs.SetInt("SelectedCar", 1);
+		// A new player, who never picked an aircraft, flies aircraft 1 with its one slot, placed, which a pick-up fills.
 		Play.Do("input 1");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(1, Time.timeScale);
 		EngineHost.Step(20);
 		Assert.Equal(1, PlayerPrefs.GetInt("UnityLoadedLevel"));
+		Assert.Equal(1, EngineHost.ScreenLines().Count(l => l.Contains("[bonus_empty]")));
+		Assert.True(Play.RectOf("Bonus")[0] > 480);
+		Play.FlyTo(Play.Bonuses().Last(b => System.Math.Abs(b.position.x) < 0.5f).position.z + 1);
+		Assert.Equal(0, EngineHost.ScreenLines().Count(l => l.Contains("[bonus_empty]")));
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
 		Play.Do("input 3");
 		Assert.Equal(0, Time.timeScale);
 		Play.Do("input 4");
