@@ -88,8 +88,9 @@ public class GUI_SliderHitTest : MonoBehaviour
                 thumb.transform.position = thumbPosition;
             }
         }
-        // Lifting every finger ends the drag so the next touch must hit-test again.
-        if (0 == Input.touchCount)
+        // Lifting every finger, with the mouse button up, ends the drag so the next touch must
+        // hit-test again.
+        if (0 == Input.touchCount && !Input.GetMouseButton(0))
         {
             theObjectIsActive = false;
         }

@@ -82,13 +82,13 @@ public class MenuTests
 		// A finger drags the thumb past the right end of the track: it stops at the end.
 		Play.Do("touch " + Play.Center("MusicLevelSliderThumb") + " " + (music[0] + music[2] + 100) + " " + y);
 		Assert.Equal(TrackX("MusicLevel") + TrackWidth("MusicLevel"), ThumbX("MusicLevel"), 2);
-		// ...and past the left end: it stops at the start.
+		// The mouse drags too, past the left end: it stops at the start.
 		float[] sensitivity = Play.RectOf("SensivitySliderTrack");
-		Play.Do("touch " + Play.Center("SensivitySliderThumb") + " " + (sensitivity[0] - 50) + " " + (sensitivity[1] + 10));
+		Play.Do("drag " + Play.Center("SensivitySliderThumb") + " " + (sensitivity[0] - 50) + " " + (sensitivity[1] + 10));
 		Assert.Equal(TrackX("Sensivity"), ThumbX("Sensivity"), 3);
-		// A mouse press on the track puts the thumb there.
+		// ...and within the track the thumb follows it.
 		float[] sound = Play.RectOf("SoundFXSliderTrack");
-		Play.Do("tap " + (sound[0] + sound[2] / 4) + " " + (sound[1] + 10));
+		Play.Do("drag " + Play.Center("SoundFXSliderThumb") + " " + (sound[0] + sound[2] / 4) + " " + (sound[1] + 10));
 		Assert.Equal(TrackX("SoundFX") + TrackWidth("SoundFX") / 4, ThumbX("SoundFX"), 2);
 		Play.Tap("ReverseControlSwitchTrack");
 		Play.Tap("CameraSettingsSwitchTrack");
