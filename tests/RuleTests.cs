@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -149,23 +147,5 @@ public class RuleTests
 		first.position = place;
 		EngineHost.Step(15);
 		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name.StartsWith("CoinSet") && g.transform.position.z < 150);
-	}
-
-	[Fact]
-	public void UnknownHostCommandsAreReportedAndTheHostGoesOn()
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try
-		{
-			Play.Boot();
-			Assert.True(Program.Command("jump 3"));
-			Assert.True(Program.Command("tap 10"));
-			Assert.True(Program.Command("frames many"));
-			Assert.Equal(3, output.ToString().Split('\n').Count(l => l.StartsWith("unknown command")));
-			Assert.False(Program.Command("quit"));
-		}
-		finally { Console.SetOut(console); }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the engine's player loop: scene loading, Awake and Start, the frame order,
 // Instantiate and Destroy, SendMessage, Invoke and coroutines, plain physics contacts and
-// visibility, as ../shared/engine.md describes. Not the engine: nothing is drawn.
+// visibility. Not the engine: nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;

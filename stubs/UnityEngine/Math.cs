@@ -1,5 +1,5 @@
 // Stand-in for the engine's math types (vectors, quaternions, rects, colours, Mathf, Random):
-// real math, written from the callers in src/ and ../shared/engine.md.
+// real math, written from the callers in src/.
 using System;
 
 namespace UnityEngine

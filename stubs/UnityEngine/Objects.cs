@@ -1,6 +1,6 @@
 // Stand-in for the engine's object model (Object, GameObject, Component, Transform, Behaviour,
 // MonoBehaviour and the coroutine types): only the members src/ calls, doing the work that
-// ../shared/engine.md describes. Nothing is drawn.
+// they name. Nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
