@@ -42,8 +42,10 @@ public static class Program
 			case "axis/2": EngineHost.SetAxis("Horizontal", n[0]); EngineHost.SetAxis("Vertical", n[1]); break;
 			case "key/1":
 				EngineHost.SetKey(words[1], true);
+				EngineHost.SetButton(words[1], true);
 				EngineHost.Step(1);
 				EngineHost.SetKey(words[1], false);
+				EngineHost.SetButton(words[1], false);
 				EngineHost.Step(1);
 				break;
 			case "pause-app/0": EngineHost.ApplicationPause(true); break;

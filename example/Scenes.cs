@@ -92,7 +92,9 @@ public static class Scenes
 
 	static void MainCamera()
 	{
-		Add<Camera>(Obj("Main Camera", 0, 1, -10, null, "MainCamera"));
+		GameObject cam = Obj("Main Camera", 0, 1, -10, null, "MainCamera");
+		Add<Camera>(cam);
+		Add<LevelIsReady>(cam);
 	}
 
 	static GUIController_Entry_Game EntryGame()
@@ -234,7 +236,7 @@ public static class Scenes
 		popUp.ButtonCancel = PopUpButton(popUp, "PopUpCancel", "Cancel");
 		popUp.ImageScreenRate = new Vector2(0.6f, 0.6f);
 		popUp.ProtectImageRate = true;
-		popUp.PositionOfImage = new Vector2(0.3f, 0.2f);
+		popUp.PositionOfImage = new Vector2(0.05f, 0.2f);
 		popUp.FrameMenuBlur = Gui("PopUpBlur", Tex("blur", 64, 64));
 		popUp.RenderBlur = true;
 

@@ -50,8 +50,9 @@ public class GameTests
 		Assert.Equal(5, Play.Aircraft.position.z);
 		Play.Do("input 6");
 		Assert.Equal("MenuEntry00", EngineHost.LoadedSceneName);
-		EngineHost.Step(1);
+		EngineHost.Step(5);
 		Assert.Equal("MainMenu01", EngineHost.LoadedSceneName);
+		Assert.Equal(2, PlayerPrefs.GetInt("UnityLoadedLevel"));
 		Play.Do("input 2");
 		Assert.Equal("GameLevel03", EngineHost.LoadedSceneName);
 		Assert.Equal(1, Time.timeScale);
@@ -67,12 +68,12 @@ public class GameTests
 		MenuMainController menu = (MenuMainController)GameObject.FindWithTag("GameController").GetComponent(typeof(MenuMainController));
 		Play.Do("key 1");
 		Assert.True(Play.Field<Transform>(menu, "selectionPlatform"));
+		Play.Do("key Fire2");
+		Assert.False(Play.Field<Transform>(menu, "selectionPlatform"));
+		Play.Do("key Fire1");
+		Assert.True(Play.Field<Transform>(menu, "selectionPlatform"));
 		Play.Do("key 2");
 		Assert.False(Play.Field<Transform>(menu, "selectionPlatform"));
-		EngineHost.SetButton("Fire1", true);
-		EngineHost.Step(1);
-		EngineHost.SetButton("Fire1", false);
-		Assert.True(Play.Field<Transform>(menu, "selectionPlatform"));
 
 		Play.StartFlight();
 		EngineHost.Step(20);

@@ -169,8 +169,12 @@ public class MenuTests
 		Assert.Contains("[aircraft2_purchasable]", Play.Shown("FrameAirCraft2"));
 		Play.Tap("FrameAirCraft2");
 		Assert.NotNull(Play.Shown("PopUpText"));
-		Play.Tap("PopUpCancel");
+		// Cancel at its right end, clear of the frames that wake up as it closes: only its click sounds.
+		float[] cancel = Play.RectOf("PopUpCancel");
+		mark = Play.Mark();
+		Play.Do("tap " + (cancel[0] + cancel[2] - 5) + " " + (cancel[1] + cancel[3] / 2));
 		Assert.Null(Play.Shown("PopUpText"));
+		Assert.Equal(new[] { "sound click volume 0.25" }, Play.Since(mark).Where(l => l.StartsWith("sound")));
 		Assert.Equal(coins, PlayerPrefs.GetInt("EarnedCoins"));
 
 		Transform selected = OnScreen("selectionAircraft2");
