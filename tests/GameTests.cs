@@ -154,7 +154,17 @@ public class GameTests
 		EngineHost.Step(50);
 		Assert.InRange(Play.Aircraft.rotation.eulerAngles.y, 315, 359);
 
+		// A hard tilt to one side and back: the walls hold the aircraft, with a spark.
 		int mark = Play.Mark();
+		Play.Do("tilt 1 -1 0");
+		EngineHost.Step(300);
+		Assert.Equal(2, Play.Aircraft.position.x, 3);
+		Play.Do("tilt 0 -1 0");
+		EngineHost.Step(50);
+		Assert.InRange(Play.Aircraft.position.x, -2, 2);
+		Assert.Contains(Play.Since(mark), l => l.StartsWith("sound wall_spark_"));
+
+		mark = Play.Mark();
 		Play.Do("rtap 480 320");
 		Assert.Contains("get Input7", Play.Since(mark));
 		Assert.NotNull(Play.Shown("CalibratedWarning"));
@@ -181,7 +191,7 @@ public class GameTests
 		Assert.Equal(Play.Aircraft.position.z - 4, cam.position.z, 3);
 		Play.Do("tilt 0.3 -1 0");
 		EngineHost.Step(100);
-		Assert.True(Play.Aircraft.position.x > 3);
+		Assert.True(Play.Aircraft.position.x > 1.65f);
 		Assert.Equal(1.65f, cam.position.x, 3);
 
 		ControllerXCode.isGameFinished = true;
@@ -478,13 +488,13 @@ public class GameTests
 		enterance.SendMessage("OnTriggerEnter", Play.Aircraft.collider);
 		Assert.Equal(2, Play.Since(mark).Count(l => l == "sound sector_enter volume 1"));
 
-		// Through the right wall and back: one spark each way.
+		// Against the right wall and across to the left one: one spark each.
 		mark = Play.Mark();
 		Play.Do("tilt 0.3 -1 0");
 		EngineHost.Step(60);
 		Assert.Single(Play.Since(mark), l => l.StartsWith("sound wall_spark_"));
 		Play.Do("tilt -0.3 -1 0");
-		for (int i = 0; i < 200 && Play.Aircraft.position.x > 0; i++) EngineHost.Step(1);
+		for (int i = 0; i < 200 && Play.Aircraft.position.x > -2; i++) EngineHost.Step(1);
 		Assert.Equal(2, Play.Since(mark).Count(l => l.StartsWith("sound wall_spark_")));
 	}
 }

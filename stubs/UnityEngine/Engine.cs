@@ -334,10 +334,28 @@ namespace UnityEngine
 					Box(b, out bMin, out bMax);
 					if (aMax.x < bMin.x || bMax.x < aMin.x || aMax.y < bMin.y || bMax.y < aMin.y || aMax.z < bMin.z || bMax.z < aMin.z) continue;
 					now.Add(key);
+					if (!a.isTrigger && !b.isTrigger && BodyOf(b) == null)
+					{
+						// A wall stops the body: it moves out along the axis of least overlap.
+						Vector3 push = PushOut(aMin, aMax, bMin, bMax);
+						body.transform.position = body.transform.position + push;
+						aMin = aMin + push;
+						aMax = aMax + push;
+					}
 					if (!contacts.Contains(key)) Contact(a, b);
 				}
 			}
 			contacts = now;
+		}
+
+		static Vector3 PushOut(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax)
+		{
+			float x = Math.Min(aMax.x, bMax.x) - Math.Max(aMin.x, bMin.x);
+			float y = Math.Min(aMax.y, bMax.y) - Math.Max(aMin.y, bMin.y);
+			float z = Math.Min(aMax.z, bMax.z) - Math.Max(aMin.z, bMin.z);
+			if (x <= y && x <= z) return new Vector3(aMin.x + aMax.x < bMin.x + bMax.x ? -x : x, 0, 0);
+			if (y <= z) return new Vector3(0, aMin.y + aMax.y < bMin.y + bMax.y ? -y : y, 0);
+			return new Vector3(0, 0, aMin.z + aMax.z < bMin.z + bMax.z ? -z : z);
 		}
 
 		static void Contact(Collider a, Collider b)
