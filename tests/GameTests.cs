@@ -11,11 +11,10 @@ public class GameTests
 	{
 		Play.Boot();
 		Assert.Equal("Started", PlayerPrefs.GetString("UnityState"));
-		MenuMainController menu = (MenuMainController)GameObject.FindWithTag("GameController").GetComponent(typeof(MenuMainController));
 		Play.Do("input 12");
-		Assert.True(Play.Field<Transform>(menu, "selectionPlatform"));
+		Assert.True(Play.OnScreen("selectionPlatform"));
 		Play.Do("input 11");
-		Assert.False(Play.Field<Transform>(menu, "selectionPlatform"));
+		Assert.False(Play.OnScreen("selectionPlatform"));
 
 		// A new player, who never picked an aircraft, flies aircraft 1 with its one slot, placed, which a pick-up fills.
 		Play.Do("input 1");
@@ -23,10 +22,10 @@ public class GameTests
 		Assert.Equal(1, Time.timeScale);
 		EngineHost.Step(20);
 		Assert.Equal(1, PlayerPrefs.GetInt("UnityLoadedLevel"));
-		Assert.Equal(1, EngineHost.ScreenLines().Count(l => l.Contains("[bonus_empty]")));
+		Assert.Equal(1, Play.Showing("bonus_empty"));
 		Assert.True(Play.RectOf("Bonus")[0] > 480);
 		Play.FlyTo(Play.Bonuses().Last(b => System.Math.Abs(b.position.x) < 0.5f).position.z + 1);
-		Assert.Equal(0, EngineHost.ScreenLines().Count(l => l.Contains("[bonus_empty]")));
+		Assert.Equal(0, Play.Showing("bonus_empty"));
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
 		Play.Do("input 3");
 		Assert.Equal(0, Time.timeScale);
@@ -65,15 +64,14 @@ public class GameTests
 	public void DebugKeysSendTheCommandsAndAxesFly()
 	{
 		Play.Boot(true);
-		MenuMainController menu = (MenuMainController)GameObject.FindWithTag("GameController").GetComponent(typeof(MenuMainController));
 		Play.Do("key 1");
-		Assert.True(Play.Field<Transform>(menu, "selectionPlatform"));
+		Assert.True(Play.OnScreen("selectionPlatform"));
 		Play.Do("key Fire2");
-		Assert.False(Play.Field<Transform>(menu, "selectionPlatform"));
+		Assert.False(Play.OnScreen("selectionPlatform"));
 		Play.Do("key Fire1");
-		Assert.True(Play.Field<Transform>(menu, "selectionPlatform"));
+		Assert.True(Play.OnScreen("selectionPlatform"));
 		Play.Do("key 2");
-		Assert.False(Play.Field<Transform>(menu, "selectionPlatform"));
+		Assert.False(Play.OnScreen("selectionPlatform"));
 
 		Play.StartFlight();
 		EngineHost.Step(20);
@@ -122,9 +120,9 @@ public class GameTests
 		Assert.Equal(62, ControllerXCode.currentCamera.transform.camera.layerCullDistances[10]);
 		foreach (string shown in new[] { "Coin", "CoinCounter", "Pause", "Rotation", "DistanceBarEmpty", "DistanceBarFull" })
 			Assert.NotNull(Play.Shown(shown));
-		Assert.Equal(3, EngineHost.ScreenLines().Count(l => l.Contains("[star_on]")));
-		Assert.Equal(2, EngineHost.ScreenLines().Count(l => l.Contains("[star_off]")));
-		Assert.Equal(2, EngineHost.ScreenLines().Count(l => l.Contains("[bonus_empty]")));
+		Assert.Equal(3, Play.Showing("star_on"));
+		Assert.Equal(2, Play.Showing("star_off"));
+		Assert.Equal(2, Play.Showing("bonus_empty"));
 
 		PlayerPrefs.SetInt("SelectedCar", 7);
 		Play.Do("input 5");
@@ -292,7 +290,7 @@ public class GameTests
 		Assert.Equal(GameLogic.coinCounter.ToString(), Play.Shown("CoinCounter").Split('"')[1]);
 		int bonuses = PlayerPrefs.GetInt("EarnedShields") + PlayerPrefs.GetInt("EarnedTimes") + PlayerPrefs.GetInt("EarnedWeapons");
 		Assert.True(bonuses >= 3);
-		Assert.Equal(0, EngineHost.ScreenLines().Count(l => l.Contains("[bonus_empty]")));
+		Assert.Equal(0, Play.Showing("bonus_empty"));
 		Assert.DoesNotContain(Play.Bonuses(), b => b.position.z < Play.Aircraft.position.z - 1 && System.Math.Abs(b.position.x) < 0.5f);
 		Assert.True(PlayerPrefs.GetInt("EarnedWeapons") > 0);
 	}
@@ -314,7 +312,7 @@ public class GameTests
 		Assert.Contains("sound crash volume 0.25", Play.Since(mark));
 		Assert.False(gate);
 		Assert.Equal(0, PlayerPrefs.GetInt("userGameLife"));
-		Assert.Equal(5, EngineHost.ScreenLines().Count(l => l.Contains("[star_off]")));
+		Assert.Equal(5, Play.Showing("star_off"));
 		Assert.Equal("", PlayerPrefs.GetString("CurrentBonus1"));
 		Assert.True(ControllerXCode.isUserAlive);
 

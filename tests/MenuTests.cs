@@ -137,12 +137,6 @@ public class MenuTests
 		Assert.Null(Play.Shown("ButtonBack"));
 	}
 
-	static Transform OnScreen(string field)
-	{
-		MenuMainController menu = (MenuMainController)GameObject.FindWithTag("GameController").GetComponent(typeof(MenuMainController));
-		return Play.Field<Transform>(menu, field);
-	}
-
 	[Fact]
 	public void AircraftSelectionPlaysBuysOrWarns()
 	{
@@ -177,7 +171,7 @@ public class MenuTests
 		Assert.Equal(new[] { "sound click volume 0.25" }, Play.Since(mark).Where(l => l.StartsWith("sound")));
 		Assert.Equal(coins, PlayerPrefs.GetInt("EarnedCoins"));
 
-		Transform selected = OnScreen("selectionAircraft2");
+		Transform selected = Play.OnScreen("selectionAircraft2");
 		EngineHost.Step(60);
 		Assert.False(selected.animation.IsPlaying("SelectAC2_Coming"));
 		Play.Tap("FrameAirCraft2");
@@ -204,14 +198,14 @@ public class MenuTests
 		Play.Boot();
 		Assert.Contains("sound music_menu volume 0.5", EngineHost.Log);
 		EngineHost.Step(1);
-		Transform menuAircraft = OnScreen("menuAircraft");
+		Transform menuAircraft = Play.OnScreen("menuAircraft");
 		Assert.Equal("MenuAircraft1(Clone)", menuAircraft.name);
 		Assert.True(menuAircraft.animation.IsPlaying("AC_Big_FLY Coming"));
 
 		Play.Tap("ButtonPlay");
 		Assert.True(menuAircraft.animation.IsPlaying("AC_Big_FLY Going"));
-		Assert.True(OnScreen("selectionPlatform"));
-		Transform rotorAircraft = OnScreen("selectionAircraft3");
+		Assert.True(Play.OnScreen("selectionPlatform"));
+		Transform rotorAircraft = Play.OnScreen("selectionAircraft3");
 		EngineHost.Step(1);
 		Assert.True(rotorAircraft.animation.IsPlaying("SelectAC3_Coming"));
 		Assert.True(rotorAircraft.animation.IsPlaying("SelectAC3_Rotor"));
@@ -220,11 +214,11 @@ public class MenuTests
 
 		PlayerPrefs.SetInt("SelectedCar", 3);
 		Play.Tap("ButtonCancel");
-		Assert.False(OnScreen("selectionPlatform"));
+		Assert.False(Play.OnScreen("selectionPlatform"));
 		Assert.False(rotorAircraft);
-		Assert.Equal("MenuAircraft3(Clone)", OnScreen("menuAircraft").name);
+		Assert.Equal("MenuAircraft3(Clone)", Play.OnScreen("menuAircraft").name);
 		EngineHost.Step(1);
-		Assert.True(OnScreen("menuAircraft").animation.IsPlaying("SelectAC3_Rotor"));
+		Assert.True(Play.OnScreen("menuAircraft").animation.IsPlaying("SelectAC3_Rotor"));
 
 		Transform corridor1 = Play.Find("MenuCorridor1").transform, corridor2 = Play.Find("MenuCorridor2").transform;
 		Quaternion cube = Play.Find("MenuCube").transform.rotation;

@@ -59,6 +59,16 @@ static class Play
 		return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 	}
 
+	/// <summary>The main menu controller's object in the given field (null while it is not on screen).</summary>
+	public static Transform OnScreen(string field)
+	{
+		MenuMainController menu = (MenuMainController)GameObject.FindWithTag("GameController").GetComponent(typeof(MenuMainController));
+		return Field<Transform>(menu, field);
+	}
+
+	/// <summary>How many GUI textures on screen show the given texture.</summary>
+	public static int Showing(string texture) { return EngineHost.ScreenLines().Count(l => l.Contains("[" + texture + "]")); }
+
 	public static int Mark() { return EngineHost.Log.Count; }
 	public static List<string> Since(int mark) { return EngineHost.Log.Skip(mark).ToList(); }
 

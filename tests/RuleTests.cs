@@ -48,7 +48,7 @@ public class RuleTests
 		Assert.Contains(EngineHost.ScreenLines(), l => l.StartsWith("Bonus [bonus_time]"));
 		bonus.ResetBonuses();
 		Assert.Equal(new[] { "", "", "", "" }, Slots());
-		Assert.Equal(2, EngineHost.ScreenLines().Count(l => l.Contains("[bonus_empty]")));
+		Assert.Equal(2, Play.Showing("bonus_empty"));
 	}
 
 	[Fact]
