@@ -129,7 +129,7 @@ public class ControllerAircraft : MonoBehaviour
 		//calculate offset of raw value of pitch
 		anglePitchCalibrated=normalizeAngle(anglePitchRaw-calibrationOffsetPitch);
 		//calculate smooth value of pitch
-		anglePitchSmooth=sensitivityPitch*Mathf.Lerp(anglePitchSmooth,anglePitchCalibrated,smoothness);
+		anglePitchSmooth=Mathf.Lerp(anglePitchSmooth,sensitivityPitch*anglePitchCalibrated,smoothness);
 		//calculate rotation value of pitch and limit it, is so, if its notrevert control, work normal, else work vice versa
 		if(!isReverseControl){
 			euler.x=Mathf.Clamp(anglePitchSmooth,-1*limitPitch,limitPitch);
@@ -142,14 +142,14 @@ public class ControllerAircraft : MonoBehaviour
 		//calculate raw value of yaw (rotation.y of aircraft)
 		angleYawRaw=normalizeAngle(90+57.29578f*Mathf.Atan2(accelerationCalibrated.y,accelerationCalibrated.x));
 		//calculate smooth value of yaw
-		angleYawSmooth=sensitivityYaw*Mathf.Lerp(angleYawSmooth, angleYawRaw, smoothness);
+		angleYawSmooth=Mathf.Lerp(angleYawSmooth, sensitivityYaw*angleYawRaw, smoothness);
 		//calculate rotation value of yaw and limit it
 		euler.y=Mathf.Clamp(angleYawSmooth,-1*limitYaw,limitYaw);
 
 		//calculate raw value of roll (rotation.z of aircraft), its opposite with yaw
 		angleRollRaw=normalizeAngle(-angleYawRaw);
 		//calculate smooth value of roll
-		angleRollSmooth=sensitivityRoll*Mathf.Lerp(angleRollSmooth, angleRollRaw, smoothness);
+		angleRollSmooth=Mathf.Lerp(angleRollSmooth, sensitivityRoll*angleRollRaw, smoothness);
 		//calculate rotation value of roll and limit it
 		euler.z=Mathf.Clamp(angleRollSmooth,-1*limitRoll,limitRoll);
 		//get quaternion value from vector calculations

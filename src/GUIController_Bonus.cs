@@ -34,6 +34,7 @@ BonusType[] ActiveBonus;
 //The slot values that GameLogic reads from "CurrentBonus1".."CurrentBonus4", by BonusType
 static string[] BonusPrefsValues = {"", "bonusShield", "bonusTime", "bonusWeapon"};
 Texture2D EmptyBonus;
+//The slot textures; left empty when RenderGUI is off or the variables are invalid, and then only ActiveBonus is kept
 GUITexture[] Bonuses;
 
 public void Start()
@@ -70,7 +71,7 @@ public void ResetBonuses()
 		if(ActiveBonus[x]!=BonusType.BonusTypeNone)
 		{
 			ActiveBonus[x]=BonusType.BonusTypeNone;
-			Bonuses[x].texture = EmptyBonus;	
+			if(Bonuses[x]) Bonuses[x].texture = EmptyBonus;	
 		}
 	}
 	SaveBonuses();
@@ -100,7 +101,7 @@ public void EarnedShield()
 		if(ActiveBonus[index]==BonusType.BonusTypeNone)
 		{
 			ActiveBonus[index] = BonusType.BonusTypeShield;
-			Bonuses[index].texture = ShieldBonus;
+			if(Bonuses[index]) Bonuses[index].texture = ShieldBonus;
 			SaveBonuses();
 			return;
 		}
@@ -108,7 +109,7 @@ public void EarnedShield()
 	// After the loop index equals the slot count, so index - 1 is the last slot; with zero slots
 	// this is -1.
 	ActiveBonus[index -1 ] = BonusType.BonusTypeShield;
-	Bonuses[index -1 ].texture = ShieldBonus;
+	if(Bonuses[index -1 ]) Bonuses[index -1 ].texture = ShieldBonus;
 	SaveBonuses();
 
 }
@@ -124,13 +125,13 @@ public void EarnedTime()
 		if(ActiveBonus[index]==BonusType.BonusTypeNone)
 		{
 			ActiveBonus[index] = BonusType.BonusTypeTime;
-			Bonuses[index].texture =TimeBonus;
+			if(Bonuses[index]) Bonuses[index].texture =TimeBonus;
 			SaveBonuses();
 			return;
 		}
 	}
 	ActiveBonus[index -1 ] = BonusType.BonusTypeTime;
-	Bonuses[index -1 ].texture = TimeBonus;
+	if(Bonuses[index -1 ]) Bonuses[index -1 ].texture = TimeBonus;
 	SaveBonuses();
 	
 }
@@ -146,19 +147,19 @@ public void EarnedWeapon()
 		if(ActiveBonus[index]==BonusType.BonusTypeNone)
 		{
 			ActiveBonus[index] = BonusType.BonusTypeWeapon;
-			Bonuses[index].texture = WeaponBonus;
+			if(Bonuses[index]) Bonuses[index].texture = WeaponBonus;
 			SaveBonuses();
 			return;
 		}
 	}
 	ActiveBonus[index -1 ] = BonusType.BonusTypeWeapon;
-	Bonuses[index - 1].texture = WeaponBonus;
+	if(Bonuses[index - 1]) Bonuses[index - 1].texture = WeaponBonus;
 	SaveBonuses();
 }
 
 public void UsedBonus(int index)
 {
-	Bonuses[index].texture= EmptyBonus;
+	if(Bonuses[index]) Bonuses[index].texture= EmptyBonus;
 	ActiveBonus[index]=BonusType.BonusTypeNone;
 	SaveBonuses();
 	
@@ -297,7 +298,7 @@ public void HitTest()
 	
 	for (int x = 0;x<Bonuses.Length;x++)
 	{
-		if(ActiveBonus[x]!=BonusType.BonusTypeNone)
+		if(ActiveBonus[x]!=BonusType.BonusTypeNone && Bonuses[x])
 		{
 			switch(ActiveBonus[x])
 			{

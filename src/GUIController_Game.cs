@@ -592,7 +592,7 @@ public class GUIController_Game : MonoBehaviour
 			ExitGO.pixelInset = ExitGOInset3;
 			
 			Rect ExitGOInset4 = ExitGO.pixelInset;
-			ExitGOInset4.x = 0 - Exit.pixelInset.width/2;
+			ExitGOInset4.x = 0 - ExitGO.pixelInset.width/2;
 			ExitGO.pixelInset = ExitGOInset4;
 			
 			float ExitGOX = 0.505f;

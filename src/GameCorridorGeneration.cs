@@ -59,7 +59,7 @@ public class GameCorridorGeneration : MonoBehaviour
     {
         // Sector n begins at z = n * 206; with currentSector 1 the next one is built after z
         // exceeds 232.
-        if ((bool)currentAircraft && currentAircraft.transform.position.z > checked(currentSector * sectorLength + sectorDistanceToNewSector))
+        if ((bool)currentAircraft && checked(currentSector + 1) < corridorObjects.Length && currentAircraft.transform.position.z > checked(currentSector * sectorLength + sectorDistanceToNewSector))
         {
             currentSector = checked(currentSector + 1);
             // Only the corridor two sectors behind is destroyed, so the current and previous ones

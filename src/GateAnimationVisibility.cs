@@ -15,7 +15,7 @@ public class GateAnimationVisibility : MonoBehaviour
 		colliderAttached = collider;
 		
 		currentAnimation.enabled = false;
-		currentAnimation.enabled = false;
+		colliderAttached.enabled = false;
 		
 		
 		

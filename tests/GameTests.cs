@@ -5,6 +5,7 @@ using Xunit;
 public class GameTests
 {
 	static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
+	static float Signed(float angle) { return angle > 180 ? angle - 360 : angle; }
 
 	[Fact]
 	public void HostCommandsDriveTheScenes()
@@ -148,6 +149,18 @@ public class GameTests
 		Assert.True(Play.Aircraft.position.x > 0.2f);
 		Assert.InRange(turn.y, 1, 45);
 		Assert.InRange(turn.z, 315, 359);
+
+		// Sensitivity 2 doubles each angle; it does not compound up to the limits.
+		Play.Do("tilt 0.05 -1 0.05");
+		EngineHost.Step(50);
+		Vector3 once = Play.Aircraft.rotation.eulerAngles;
+		ControllerAircraft steering = ControllerXCode.sciptAircraftController;
+		steering.sensitivityPitch = steering.sensitivityYaw = steering.sensitivityRoll = 2;
+		EngineHost.Step(50);
+		Vector3 twice = Play.Aircraft.rotation.eulerAngles;
+		Assert.Equal(2 * Signed(once.x), Signed(twice.x), 1);
+		Assert.Equal(2 * Signed(once.y), Signed(twice.y), 1);
+		Assert.Equal(2 * Signed(once.z), Signed(twice.z), 1);
 		Play.Do("tilt -0.05 -1 0");
 		EngineHost.Step(50);
 		Assert.InRange(Play.Aircraft.rotation.eulerAngles.y, 315, 359);

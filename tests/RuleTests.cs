@@ -49,6 +49,16 @@ public class RuleTests
 		bonus.ResetBonuses();
 		Assert.Equal(new[] { "", "", "", "" }, Slots());
 		Assert.Equal(2, Play.Showing("bonus_empty"));
+
+		// Without its own slot textures (RenderGUI off) the slots are kept all the same.
+		bonus.RenderGUI = false;
+		bonus.Start();
+		bonus.EarnedWeapon();
+		Play.Do("tap 480 320");
+		bonus.ResetBonuses();
+		bonus.EarnedShield();
+		Assert.Equal(new[] { "bonusShield", "", "", "" }, Slots());
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
 	}
 
 	[Fact]
