@@ -5,7 +5,6 @@ using Xunit;
 public class GameTests
 {
 	static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
-	static float Signed(float angle) { return angle > 180 ? angle - 360 : angle; }
 
 	[Fact]
 	public void HostCommandsDriveTheScenes()
@@ -158,9 +157,9 @@ public class GameTests
 		steering.sensitivityPitch = steering.sensitivityYaw = steering.sensitivityRoll = 2;
 		EngineHost.Step(50);
 		Vector3 twice = Play.Aircraft.rotation.eulerAngles;
-		Assert.Equal(2 * Signed(once.x), Signed(twice.x), 1);
-		Assert.Equal(2 * Signed(once.y), Signed(twice.y), 1);
-		Assert.Equal(2 * Signed(once.z), Signed(twice.z), 1);
+		Assert.Equal(2 * Play.Signed(once.x), Play.Signed(twice.x), 1);
+		Assert.Equal(2 * Play.Signed(once.y), Play.Signed(twice.y), 1);
+		Assert.Equal(2 * Play.Signed(once.z), Play.Signed(twice.z), 1);
 		Play.Do("tilt -0.05 -1 0");
 		EngineHost.Step(50);
 		Assert.InRange(Play.Aircraft.rotation.eulerAngles.y, 315, 359);

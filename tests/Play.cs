@@ -72,6 +72,9 @@ static class Play
 	public static int Mark() { return EngineHost.Log.Count; }
 	public static List<string> Since(int mark) { return EngineHost.Log.Skip(mark).ToList(); }
 
+	/// <summary>An euler angle (0..360) as -180..180.</summary>
+	public static float Signed(float angle) { return angle > 180 ? angle - 360 : angle; }
+
 	public static Transform Aircraft { get { return ControllerXCode.currentAircraftTransform; } }
 	public static GameLogic Logic { get { return ControllerXCode.sciptGameLogic; } }
 

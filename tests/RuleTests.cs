@@ -108,11 +108,7 @@ public class RuleTests
 		Assert.False(ControllerXCode.isUserAlive);
 	}
 
-	static float Pitch()
-	{
-		float x = Play.Aircraft.rotation.eulerAngles.x;
-		return x > 180 ? x - 360 : x;
-	}
+	static float Pitch() { return Play.Signed(Play.Aircraft.rotation.eulerAngles.x); }
 
 	static float CalibrateAcrossTwoTilts()
 	{
