@@ -79,7 +79,7 @@ public class ControllerMapGeneration : MonoBehaviour
 		bonusTransforms[2] = bonusWeapon;
 		for (int i = 0; i < coinSets.Length; i++)
 		{
-			coinSetLocationScripts[i] = (CoinSetPossibleLocation)(object)coinSets[i].GetComponent("CoinSetPossibleLocation");
+			coinSetLocationScripts[i] = (CoinSetPossibleLocation)coinSets[i].GetComponent("CoinSetPossibleLocation");
 		}
 		// Every part up to lastGeneratedLocationIndex is filled before the first frame; an index
 		// past parts.Length only logs an error.

@@ -13,6 +13,6 @@ public class ControllerMenuMainCube : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		((Component)this).transform.Rotate(rotationX * Time.deltaTime, rotationY * Time.deltaTime, rotationZ * Time.deltaTime);
+		transform.Rotate(rotationX * Time.deltaTime, rotationY * Time.deltaTime, rotationZ * Time.deltaTime);
 	}
 }

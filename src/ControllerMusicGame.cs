@@ -33,27 +33,27 @@ public class ControllerMusicGame : MonoBehaviour
 		// error.
 		if (selectedCarIndex == 1)
 		{
-			((Component)this).audio.clip = musicGameClip1;
+			audio.clip = musicGameClip1;
 		}
 		else if (selectedCarIndex == 2)
 		{
-			((Component)this).audio.clip = musicGameClip2;
+			audio.clip = musicGameClip2;
 		}
 		else if (selectedCarIndex == 3)
 		{
-			((Component)this).audio.clip = musicGameClip3;
+			audio.clip = musicGameClip3;
 		}
 		else if (selectedCarIndex == 4)
 		{
-			((Component)this).audio.clip = musicGameClip4;
+			audio.clip = musicGameClip4;
 		}
 		else
 		{
-			((Component)this).audio.clip = musicGameClip1;
+			audio.clip = musicGameClip1;
 			// Volume comes from the saved setting, defaulting to half.
 			Debug.Log("ERROR - Music Game car index is " + selectedCarIndex);
 		}
-		((Component)this).audio.volume = PlayerPrefs.GetFloat("MusicLevel", 0.5f);
-		((Component)this).audio.Play();
+		audio.volume = PlayerPrefs.GetFloat("MusicLevel", 0.5f);
+		audio.Play();
 	}
 }

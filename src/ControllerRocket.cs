@@ -15,15 +15,15 @@ public class ControllerRocket : MonoBehaviour
 	public virtual void Start()
 	{
 		Debug.Log("Rocket is launced");
-		((Component)this).rigidbody.velocity = ControllerXCode.currentAircraft.rigidbody.velocity + initialRocketSpeed * ((Component)this).transform.forward;
+		rigidbody.velocity = ControllerXCode.currentAircraft.rigidbody.velocity + initialRocketSpeed * transform.forward;
 		// Subtracting a negative z offset places the launch effect 0.2 units ahead in world z, not
 		// behind.
-		Instantiate(rocketLaunch, ((Component)this).transform.position - new Vector3(0, 0, -0.2f), Quaternion.identity);
+		Instantiate(rocketLaunch, transform.position - new Vector3(0, 0, -0.2f), Quaternion.identity);
 	}
 	
 	public virtual void FixedUpdate()
 	{
-		((Component)this).rigidbody.AddForce(((Component)this).transform.forward * 0.3f);
+		rigidbody.AddForce(transform.forward * 0.3f);
 	}
 	
 	public virtual void OnCollisionEnter(Collision collisionInfo)
@@ -33,7 +33,7 @@ public class ControllerRocket : MonoBehaviour
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		CheckTagAndDecideToDestry(((Component)other).transform);
+		CheckTagAndDecideToDestry(other.transform);
 	}
 	
 	/// <summary>
@@ -42,19 +42,19 @@ public class ControllerRocket : MonoBehaviour
 	/// </summary>
 	public virtual void CheckTagAndDecideToDestry(Transform collisionTransform)
 	{
-		if (((Component)collisionTransform).CompareTag("Gate"))
+		if (collisionTransform.CompareTag("Gate"))
 		{
-			((Component)ControllerXCode.sciptGameLogic).SendMessage("ExplodeGate", ((Component)collisionTransform).gameObject);
-			((Component)ControllerXCode.sciptGameLogic).SendMessage("ExplodeRocket", ((Component)this).gameObject);
+			ControllerXCode.sciptGameLogic.SendMessage("ExplodeGate", collisionTransform.gameObject);
+			ControllerXCode.sciptGameLogic.SendMessage("ExplodeRocket", gameObject);
 		}
-		else if (((Component)collisionTransform).CompareTag("Pipe"))
+		else if (collisionTransform.CompareTag("Pipe"))
 		{
-			((Component)ControllerXCode.sciptGameLogic).SendMessage("ExplodePipe", ((Component)collisionTransform).gameObject);
-			((Component)ControllerXCode.sciptGameLogic).SendMessage("ExplodeRocket", ((Component)this).gameObject);
+			ControllerXCode.sciptGameLogic.SendMessage("ExplodePipe", collisionTransform.gameObject);
+			ControllerXCode.sciptGameLogic.SendMessage("ExplodeRocket", gameObject);
 		}
-		else if (((Component)collisionTransform).CompareTag("Corridor"))
+		else if (collisionTransform.CompareTag("Corridor"))
 		{
-			((Component)ControllerXCode.sciptGameLogic).SendMessage("ExplodeRocket", ((Component)this).gameObject);
+			ControllerXCode.sciptGameLogic.SendMessage("ExplodeRocket", gameObject);
 		}
 	}
 }

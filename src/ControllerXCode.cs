@@ -107,7 +107,7 @@ public class ControllerXCode : MonoBehaviour
 		// chance to set currentAircraft.
 		if (gameLevel == 1 && currentAircraft != null)
 		{
-			sciptAircraftController = (ControllerAircraft)(object)currentAircraft.GetComponent("ControllerAircraft");
+			sciptAircraftController = (ControllerAircraft)currentAircraft.GetComponent("ControllerAircraft");
 		}
 	}
 	
@@ -119,7 +119,7 @@ public class ControllerXCode : MonoBehaviour
 			GameObject go = GameObject.FindWithTag("GameController");
 			if (go != null)
 			{
-				scriptMainMenuController = (MenuMainController)(object)go.GetComponent("MenuMainController");
+				scriptMainMenuController = (MenuMainController)go.GetComponent("MenuMainController");
 			}
 		}
 		else if (gameLevel == 1)
@@ -127,16 +127,16 @@ public class ControllerXCode : MonoBehaviour
 			GameObject go2 = GameObject.FindWithTag("GameController");
 			if (go2 != null)
 			{
-				sciptGameLogic = (GameLogic)(object)go2.GetComponent("GameLogic");
+				sciptGameLogic = (GameLogic)go2.GetComponent("GameLogic");
 			}
 			currentCamera = GameObject.FindWithTag("MainCamera");
 			// Assumes the main camera carries ControllerMusicGame; without it the next lines
 			// throw.
-			scriptMusicGame = (ControllerMusicGame)(object)currentCamera.GetComponent("ControllerMusicGame");
+			scriptMusicGame = (ControllerMusicGame)currentCamera.GetComponent("ControllerMusicGame");
 			audioSourceMusicGame = currentCamera.audio;
 			audioSourceHeartBeatGame = scriptMusicGame.heartBeatSound;
 			audioSourceShieldUse = scriptMusicGame.shieldBonusUseSound;
-			currentCameraMotionBlur = (MotionBlur)(object)currentCamera.GetComponent("MotionBlur");
+			currentCameraMotionBlur = (MotionBlur)currentCamera.GetComponent("MotionBlur");
 		}
 		// Time scale is set on every scene load, so a scene flagged paused starts frozen until the
 		// host resumes it.
@@ -262,49 +262,49 @@ public class ControllerXCode : MonoBehaviour
 		{
 			if (sciptGameLogic != null)
 			{
-				((Component)sciptGameLogic).SendMessage("UseWeaponBonus");
+				sciptGameLogic.SendMessage("UseWeaponBonus");
 			}
 		}
 		else if (inputValue == UnityInputTypeUseTimeBonus)
 		{
 			if (sciptGameLogic != null)
 			{
-				((Component)sciptGameLogic).SendMessage("UseTimeBonus");
+				sciptGameLogic.SendMessage("UseTimeBonus");
 			}
 		}
 		else if (inputValue == UnityInputTypeUseShieldBonus)
 		{
 			if (sciptGameLogic != null)
 			{
-				((Component)sciptGameLogic).SendMessage("UseShieldBonus");
+				sciptGameLogic.SendMessage("UseShieldBonus");
 			}
 		}
 		else if (inputValue == UnityInputTypeOpenMainMenu)
 		{
 			if (scriptMainMenuController != null)
 			{
-				((Component)scriptMainMenuController).SendMessage("openMainMenu");
+				scriptMainMenuController.SendMessage("openMainMenu");
 			}
 		}
 		else if (inputValue == UnityInputTypeOpenAircraftSelectionMenu)
 		{
 			if (scriptMainMenuController != null)
 			{
-				((Component)scriptMainMenuController).SendMessage("openSelectionMenu");
+				scriptMainMenuController.SendMessage("openSelectionMenu");
 			}
 		}
 		else if (inputValue == UnityInputTypeTurnStartAircraft)
 		{
 			if (sciptGameLogic != null)
 			{
-				((Component)sciptGameLogic).SendMessage("TurnStartAircraft");
+				sciptGameLogic.SendMessage("TurnStartAircraft");
 			}
 		}
 		else if (inputValue == UnityInputTypeTurnEndAircraft)
 		{
 			if (sciptGameLogic != null)
 			{
-				((Component)sciptGameLogic).SendMessage("TurnEndAircraft");
+				sciptGameLogic.SendMessage("TurnEndAircraft");
 			}
 		}
 		else

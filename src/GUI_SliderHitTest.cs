@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class GUI_SliderHitTest : MonoBehaviour
@@ -19,16 +17,15 @@ public class GUI_SliderHitTest : MonoBehaviour
 
     public virtual void Awake()
     {
-        thumb = base.guiTexture;
+        thumb = guiTexture;
         theObjectIsActive = false;
     }
 
     public virtual void Update()
     {
-        int sliderLeft = default(int);
         // Slider's left edge in pixels; the transform x is a 0..1 viewport fraction, so e.g. 0.25
         // on an 800-wide screen gives 200.
-        sliderLeft = checked((int)(slider.transform.position.x * Screen.width));
+        int sliderLeft = (int)(slider.transform.position.x * Screen.width);
         // A drag only starts on the first frame of touch 0; touches beginning elsewhere leave the
         // thumb alone.
         if (!theObjectIsActive && 0 < Input.touchCount && Input.GetTouch(0).phase == TouchPhase.Began)
@@ -37,10 +34,8 @@ public class GUI_SliderHitTest : MonoBehaviour
             if (slider.HitTest(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0f)))
             {
                 theObjectIsActive = true;
-                float thumbX = default(float);
-                thumbX = Input.GetTouch(0).position.x / Screen.width;
-                Vector3 thumbPosition = default(Vector3);
-                thumbPosition = thumb.transform.position;
+                float thumbX = Input.GetTouch(0).position.x / Screen.width;
+                Vector3 thumbPosition = thumb.transform.position;
                 thumbPosition.x = thumbX;
                 thumb.transform.position = thumbPosition;
             }
@@ -60,30 +55,24 @@ public class GUI_SliderHitTest : MonoBehaviour
             // so pixel 400 on 800 wide becomes 0.5.
             if (!(Input.GetTouch(0).position.x < sliderLeft) && !(Input.GetTouch(0).position.x > sliderLeft + slider.pixelInset.width))
             {
-                float thumbX = default(float);
-                thumbX = Input.GetTouch(0).position.x / Screen.width;
-                Vector3 thumbPosition = default(Vector3);
-                thumbPosition = thumb.transform.position;
+                float thumbX = Input.GetTouch(0).position.x / Screen.width;
+                Vector3 thumbPosition = thumb.transform.position;
                 thumbPosition.x = thumbX;
                 thumb.transform.position = thumbPosition;
             }
             else if (!(Input.GetTouch(0).position.x >= sliderLeft))
             {
-                float x = default(float);
-                x = slider.transform.position.x;
-                Vector3 thumbPosition = default(Vector3);
-                thumbPosition = thumb.transform.position;
-                thumbPosition.x = x;
+                float thumbX = slider.transform.position.x;
+                Vector3 thumbPosition = thumb.transform.position;
+                thumbPosition.x = thumbX;
                 thumb.transform.position = thumbPosition;
             }
             else
             {
-                float thumbX = default(float);
                 // Right of the track the thumb pins to the right edge: left pixel plus inset
                 // width, back to a fraction, e.g. (200 + 300) / 800 = 0.625.
-                thumbX = (sliderLeft + slider.pixelInset.width) / Screen.width;
-                Vector3 thumbPosition = default(Vector3);
-                thumbPosition = thumb.transform.position;
+                float thumbX = (sliderLeft + slider.pixelInset.width) / Screen.width;
+                Vector3 thumbPosition = thumb.transform.position;
                 thumbPosition.x = thumbX;
                 thumb.transform.position = thumbPosition;
             }
@@ -102,10 +91,8 @@ public class GUI_SliderHitTest : MonoBehaviour
             if (slider.HitTest(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f)))
             {
                 theObjectIsActive = true;
-                float thumbX = default(float);
-                thumbX = Input.mousePosition.x / Screen.width;
-                Vector3 thumbPosition = default(Vector3);
-                thumbPosition = thumb.transform.position;
+                float thumbX = Input.mousePosition.x / Screen.width;
+                Vector3 thumbPosition = thumb.transform.position;
                 thumbPosition.x = thumbX;
                 thumb.transform.position = thumbPosition;
             }
@@ -126,30 +113,24 @@ public class GUI_SliderHitTest : MonoBehaviour
             if (!(Input.mousePosition.x < sliderLeft) && !(Input.mousePosition.x > sliderLeft + slider.pixelInset.width))
             {
                 Debug.Log("if 1");
-                float thumbX = default(float);
-                thumbX = Input.mousePosition.x / Screen.width;
-                Vector3 thumbPosition = default(Vector3);
-                thumbPosition = thumb.transform.position;
+                float thumbX = Input.mousePosition.x / Screen.width;
+                Vector3 thumbPosition = thumb.transform.position;
                 thumbPosition.x = thumbX;
                 thumb.transform.position = thumbPosition;
             }
             else if (!(Input.mousePosition.x >= sliderLeft))
             {
                 Debug.Log("if 2");
-                float x2 = default(float);
-                x2 = slider.transform.position.x;
-                Vector3 thumbPosition = default(Vector3);
-                thumbPosition = thumb.transform.position;
-                thumbPosition.x = x2;
+                float thumbX = slider.transform.position.x;
+                Vector3 thumbPosition = thumb.transform.position;
+                thumbPosition.x = thumbX;
                 thumb.transform.position = thumbPosition;
             }
             else
             {
                 Debug.Log("if 3");
-                float thumbX = default(float);
-                thumbX = (sliderLeft + slider.pixelInset.width) / Screen.width;
-                Vector3 thumbPosition = default(Vector3);
-                thumbPosition = thumb.transform.position;
+                float thumbX = (sliderLeft + slider.pixelInset.width) / Screen.width;
+                Vector3 thumbPosition = thumb.transform.position;
                 thumbPosition.x = thumbX;
                 thumb.transform.position = thumbPosition;
             }

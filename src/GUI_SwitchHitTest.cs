@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class GUI_SwitchHitTest : MonoBehaviour
@@ -20,7 +18,7 @@ public class GUI_SwitchHitTest : MonoBehaviour
     public virtual void Update()
     {
         // Fires on release, not press, and only if the pointer is still over this texture.
-        if (Input.GetMouseButtonUp(0) && base.guiTexture.HitTest(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f)))
+        if (Input.GetMouseButtonUp(0) && guiTexture.HitTest(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f)))
         {
             GUIControllerScript.SendMessage(OnTouchDown);
         }

@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 using Object = UnityEngine.Object;
 
 [Serializable]
@@ -116,7 +113,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     public virtual void initializeGame(int selectedCarIndex, Vector3 position)
     {
-        Debug.Log(RuntimeServices.op_Addition("initializeGame with car :", selectedCarIndex));
+        Debug.Log("initializeGame with car :" + selectedCarIndex);
         if (1 == selectedCarIndex)
         {
             aircraftTransform = (Transform)Instantiate(aircraft1Prefab, position, aircraftInitialRotation);
@@ -135,7 +132,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            Debug.Log(RuntimeServices.op_Addition("ERROR - Game selected car index is ", selectedCarIndex));
+            Debug.Log("ERROR - Game selected car index is " + selectedCarIndex);
             aircraftTransform = (Transform)Instantiate(aircraft1Prefab, position, aircraftInitialRotation);
         }
 

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 using Object = UnityEngine.Object;
 
 [Serializable]
@@ -35,17 +33,17 @@ public class GameCorridorGeneration : MonoBehaviour
     {
         // One slot per corridor prefab; sector n uses corridors[n], so the corridor count limits
         // how many sectors can be built.
-        corridorObjects = new Transform[((Array)corridors).Length];
+        corridorObjects = new Transform[corridors.Length];
         corridorObjects[currentSector] = (Transform)Instantiate(corridors[0], Vector3.zero, Quaternion.identity);
-        ((Component)corridorObjects[currentSector]).tag = "Corridor";
+        corridorObjects[currentSector].tag = "Corridor";
         sectorEnteranceObject = (Transform)Instantiate(sectorEnterance, Vector3.zero, Quaternion.identity);
-        ((Component)sectorEnteranceObject).tag = "SectorEnterance";
+        sectorEnteranceObject.tag = "SectorEnterance";
     }
 
     public virtual void Start()
     {
         currentAircraft = GameObject.FindWithTag("Aircraft");
-        if ((bool)currentAircraft)
+        if (currentAircraft)
         {
             Debug.Log("Ok - Aircraft");
         }
@@ -59,27 +57,27 @@ public class GameCorridorGeneration : MonoBehaviour
     {
         // Sector n begins at z = n * 206; with currentSector 1 the next one is built after z
         // exceeds 232.
-        if ((bool)currentAircraft && checked(currentSector + 1) < corridorObjects.Length && currentAircraft.transform.position.z > checked(currentSector * sectorLength + sectorDistanceToNewSector))
+        if (currentAircraft && currentSector + 1 < corridorObjects.Length && currentAircraft.transform.position.z > currentSector * sectorLength + sectorDistanceToNewSector)
         {
-            currentSector = checked(currentSector + 1);
+            currentSector = currentSector + 1;
             // Only the corridor two sectors behind is destroyed, so the current and previous ones
             // stay loaded.
-            if (checked(currentSector - 2) >= 0)
+            if (currentSector - 2 >= 0)
             {
-                Object.Destroy(((Component)corridorObjects[checked(currentSector - 2)]).gameObject);
+                Object.Destroy(corridorObjects[currentSector - 2].gameObject);
             }
 
             // The entrance marker is placed at the start of the new sector and named with its number,
             // which GameLogic.EnterNextSector reads after the first 15 characters.
-            sectorEnteranceObject = (Transform)Instantiate(sectorEnterance, new Vector3(0f, 0f, checked(currentSector * sectorLength)), Quaternion.identity);
-            ((Component)sectorEnteranceObject).tag = "SectorEnterance";
-            ((Component)sectorEnteranceObject).name = "SectorEnterance" + currentSector;
+            sectorEnteranceObject = (Transform)Instantiate(sectorEnterance, new Vector3(0f, 0f, currentSector * sectorLength), Quaternion.identity);
+            sectorEnteranceObject.tag = "SectorEnterance";
+            sectorEnteranceObject.name = "SectorEnterance" + currentSector;
             corridorObjects[currentSector] = (Transform)Instantiate(
                     corridors[currentSector],
-                    new Vector3(0f, 0f, checked(currentSector * sectorLength)),
+                    new Vector3(0f, 0f, currentSector * sectorLength),
                     Quaternion.identity
                 );
-            ((Component)corridorObjects[currentSector]).tag = "Corridor";
+            corridorObjects[currentSector].tag = "Corridor";
         }
     }
 
