@@ -230,14 +230,14 @@ public class GUIController_Game : MonoBehaviour
 			float height_youwon_ratio = Exit.pixelInset.height / Resume.pixelInset.height; 
 			
 			// Frame Menu Blur from left top corner
-			int screenw = (int) Screen.width;
+			int screenw = Screen.width;
 			// The blur frame covers the whole screen from the bottom-left corner, since the
 			// position is set to 0,0.
 			Rect FrameMenuBlurInset = FrameMenuBlur.pixelInset;
 			FrameMenuBlurInset.width = screenw;
 			FrameMenuBlur.pixelInset = FrameMenuBlurInset;
 			
-			int screenh = (int) Screen.height;
+			int screenh = Screen.height;
 			Rect FrameMenuBlurInset2 = FrameMenuBlur.pixelInset;
 			FrameMenuBlurInset2.height = screenh;
 			FrameMenuBlur.pixelInset = FrameMenuBlurInset2;

@@ -60,39 +60,39 @@ public class GUIController_PopUp : MonoBehaviour
 		
 		// Ratio is read before the inset is overwritten; a zero-height inset here gives an
 		// infinite or NaN width.
-		float ScreenRate_x = (float)(TextLayer.pixelInset.width)/TextLayer.pixelInset.height;		
+		float ScreenRate_x = TextLayer.pixelInset.width/TextLayer.pixelInset.height;		
 		Rect inset = TextLayer.pixelInset;
-		inset.height = (float)(ImageScreenRate.y * Screen.height * 0.78f);
+		inset.height = ImageScreenRate.y * Screen.height * 0.78f;
 		if (ProtectImageRate)
 		{
-			inset.width =(float)(ScreenRate_x * inset.height);	
+			inset.width = ScreenRate_x * inset.height;	
 		}else
 		{
-			inset.width =(float)(ImageScreenRate.x * Screen.width * 0.78f);	
+			inset.width = ImageScreenRate.x * Screen.width * 0.78f;	
 		}
 		TextLayer.pixelInset = inset;
 		
-		ScreenRate_x = (float)(ButtonOk.pixelInset.width)/ButtonOk.pixelInset.height;			
+		ScreenRate_x = ButtonOk.pixelInset.width/ButtonOk.pixelInset.height;			
 		inset = ButtonOk.pixelInset;
-		inset.height = (float)(ImageScreenRate.y * Screen.height * 0.195f);
+		inset.height = ImageScreenRate.y * Screen.height * 0.195f;
 		if (ProtectImageRate)
 		{
-			inset.width =(float)(ScreenRate_x * inset.height);	
+			inset.width = ScreenRate_x * inset.height;	
 		}else
 		{
-			inset.width =(float)(ImageScreenRate.x * Screen.width * 0.195f);	
+			inset.width = ImageScreenRate.x * Screen.width * 0.195f;	
 		}
 		ButtonOk.pixelInset = inset;
 		
-		ScreenRate_x = (float)(ButtonCancel.pixelInset.width)/ButtonCancel.pixelInset.height;		
+		ScreenRate_x = ButtonCancel.pixelInset.width/ButtonCancel.pixelInset.height;		
 		inset = ButtonCancel.pixelInset;
-		inset.height = (float)(ImageScreenRate.y * Screen.height * 0.195f);
+		inset.height = ImageScreenRate.y * Screen.height * 0.195f;
 		if (ProtectImageRate)
 		{
-			inset.width =(float)(ScreenRate_x * inset.height);	
+			inset.width = ScreenRate_x * inset.height;	
 		}else
 		{
-			inset.width =(float)(ImageScreenRate.x * Screen.width * 0.195f);	
+			inset.width = ImageScreenRate.x * Screen.width * 0.195f;	
 		}
 		ButtonCancel.pixelInset = inset;
 		
@@ -106,14 +106,14 @@ public class GUIController_PopUp : MonoBehaviour
 		position = ButtonCancel.transform.position;
 		// Pixel offsets are divided by the screen width because transform positions are in 0 to 1
 		// viewport units; 0.93 makes Cancel slightly overlap OK.
-		position.x = ButtonOk.transform.position.x + (float)(ButtonOk.pixelInset.width * 0.93f /Screen.width);
+		position.x = ButtonOk.transform.position.x + (ButtonOk.pixelInset.width * 0.93f /Screen.width);
 		position.y = ButtonOk.transform.position.y;
 		ButtonCancel.transform.position = position;
 		
 		position = TextLayer.transform.position;
-		position.x = ButtonOk.transform.position.x - (float)(TextLayer.pixelInset.width * 0.07f /Screen.width);
+		position.x = ButtonOk.transform.position.x - (TextLayer.pixelInset.width * 0.07f /Screen.width);
 		// The text sits above OK by the button height plus a 2.5% gap of the scaled screen height.
-		position.y = ButtonOk.transform.position.y + (float)((ButtonOk.pixelInset.height + ImageScreenRate.y * 0.025f * Screen.height)/Screen.height);
+		position.y = ButtonOk.transform.position.y + ((ButtonOk.pixelInset.height + ImageScreenRate.y * 0.025f * Screen.height)/Screen.height);
 		TextLayer.transform.position = position;
  
 	}

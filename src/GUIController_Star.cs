@@ -56,16 +56,16 @@ public class GUIController_Star : MonoBehaviour
 
 	public  void CreateStars()
 	{
-		float  ScreenRate_x = (float)(Star.pixelInset.width)/Star.pixelInset.height;
+		float  ScreenRate_x = Star.pixelInset.width/Star.pixelInset.height;
 		int i = 1;
 		Rect inset = Star.pixelInset;
-		inset.height = (float)(ImageScreenRate.y * Screen.height);
+		inset.height = ImageScreenRate.y * Screen.height;
 		if (ProtectImageRate)
 		{
-			inset.width =(float)(ScreenRate_x * inset.height);	
+			inset.width = ScreenRate_x * inset.height;	
 		}else
 		{
-			inset.width =(float)(ImageScreenRate.x * Screen.width);	
+			inset.width = ImageScreenRate.x * Screen.width;	
 		}
 		
 		// IndexRates offsets the inset in units of the star's own size, e.g. 0.5 moves it half a
@@ -108,7 +108,7 @@ public class GUIController_Star : MonoBehaviour
 			else
 			{
 				position.y = PositionOfLastStar.y;
-				position.x = Stars[i + 1].transform.position.x - (float)((Star.pixelInset.width + SpaceBetweenTwoStarsInPixels)/Screen.width);
+				position.x = Stars[i + 1].transform.position.x - ((Star.pixelInset.width + SpaceBetweenTwoStarsInPixels)/Screen.width);
 	 
 			}
 			Stars[i].transform.position = position;

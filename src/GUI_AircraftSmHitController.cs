@@ -160,16 +160,16 @@ public class GUI_AircraftSmHitController : MonoBehaviour
 	public  void  PlaceGUIWarning()
 	{
 		float  ScreenRate_x =0;
-		ScreenRate_x = (float)(GUIWarning.pixelInset.width)/GUIWarning.pixelInset.height;
+		ScreenRate_x = GUIWarning.pixelInset.width/GUIWarning.pixelInset.height;
 		Rect inset = GUIWarning.pixelInset;
 		inset.height = guiTexture.pixelInset.height * 0.7f;
-		inset.width =(float)(ScreenRate_x * inset.height);
+		inset.width = ScreenRate_x * inset.height;
 		GUIWarning.pixelInset = inset;
 		
 		
 		Vector3 position = GUIWarning.transform.position;
-		position.x = guiTexture.transform.position.x - (float)(guiTexture.pixelInset.width * 0.75f/Screen.width);
-		position.y = guiTexture.transform.position.y + (float)(guiTexture.pixelInset.height * 0.27f/Screen.height);	
+		position.x = guiTexture.transform.position.x - (guiTexture.pixelInset.width * 0.75f/Screen.width);
+		position.y = guiTexture.transform.position.y + (guiTexture.pixelInset.height * 0.27f/Screen.height);	
 		GUIWarning.transform.position = position;
 		
 	}
