@@ -21,10 +21,10 @@ public class ControllerGate : MonoBehaviour
 	AnimationClip randomAnimationClip;//for-inspector
 	void Start(){
 		//Finds all gate inorder to give properties depends
-		GameObject[] gameObjectEarned = GameObject.FindGameObjectsWithTag("Gate");
-		Debug.Log("Founded Gate Number"+gameObjectEarned.Length);
+		GameObject[] gateObjects = GameObject.FindGameObjectsWithTag("Gate");
+		Debug.Log("Founded Gate Number"+gateObjects.Length);
 		int count=0;
-		foreach(GameObject tempGateObject in gameObjectEarned){
+		foreach(GameObject tempGateObject in gateObjects){
 			count++;
 			string tempGateObjectName=tempGateObject.name;
 			// Every gate must have a parent; its name encodes the sector.
@@ -58,8 +58,8 @@ public class ControllerGate : MonoBehaviour
 	//for parse name to gate,sector,and section
 	public int getSectorLevelNumber(string gateParentName){
 		int sectorNumberOfGate=0;
-		// The S1 test needs "S1_" so that S10, S11 and S12 do not match; S10 is still caught by
-		// S1? no, it falls through to level 2 here.
+		// The S1 test needs "S1_" so that S10, S11 and S12 do not match; S10 falls through to
+		// level 2 here, S11 and S12 to level 3.
 		if(gateParentName.Contains("S1_")||gateParentName.Contains("S2")||gateParentName.Contains("S3")||gateParentName.Contains("S4")||gateParentName.Contains("S5")){
 			sectorNumberOfGate=1;
 		}else if(gateParentName.Contains("S6")||gateParentName.Contains("S7")||gateParentName.Contains("S8")||gateParentName.Contains("S9")||gateParentName.Contains("S10")){

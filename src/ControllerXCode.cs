@@ -124,10 +124,10 @@ public class ControllerXCode : MonoBehaviour
 		}
 		else if (gameLevel == 1)
 		{
-			GameObject go2 = GameObject.FindWithTag("GameController");
-			if (go2 != null)
+			GameObject go = GameObject.FindWithTag("GameController");
+			if (go != null)
 			{
-				sciptGameLogic = (GameLogic)go2.GetComponent("GameLogic");
+				sciptGameLogic = (GameLogic)go.GetComponent("GameLogic");
 			}
 			currentCamera = GameObject.FindWithTag("MainCamera");
 			// Assumes the main camera carries ControllerMusicGame; without it the next lines

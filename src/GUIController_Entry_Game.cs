@@ -14,7 +14,7 @@ public void Start()
 {
 
 	float  imageAspectRatio;
-	float  backgroundTextureRatio;
+	float  imageHeightToWidthRatio;
 	
 	Rect backgroundInset = GTextureBG.pixelInset;
 	//Fit the background image height to the device screen height
@@ -36,7 +36,7 @@ public void Start()
 	
 	//A quantity to be used in calculations below
 	imageAspectRatio = GTexture.pixelInset.width / GTexture.pixelInset.height;
-	backgroundTextureRatio = GTexture.pixelInset.height / GTexture.pixelInset.width;
+	imageHeightToWidthRatio = GTexture.pixelInset.height / GTexture.pixelInset.width;
 	
 	Rect inset = GTexture.pixelInset;
 	//Make the object full height
@@ -51,7 +51,7 @@ public void Start()
 		//if so, make it full width and give it a height which will maintain the aspect ratio
 		
 		inset.width = Screen.width;
-		inset.height = backgroundTextureRatio * inset.width;
+		inset.height = imageHeightToWidthRatio * inset.width;
 		
 	}
 	
@@ -88,7 +88,7 @@ public void Start()
 {
 	
 	float  imageAspectRatio;
-	float  backgroundTextureRatio;
+	float  imageHeightToWidthRatio;
 	
 	Rect backgroundInset = GTextureBG.pixelInset;
 	//Fit the background image height to the device screen height
@@ -108,7 +108,7 @@ public void Start()
 	
 	//A quantity to be used in calculations below
 	imageAspectRatio = GTexture.pixelInset.width / GTexture.pixelInset.height;
-	backgroundTextureRatio = GTexture.pixelInset.height / GTexture.pixelInset.width;
+	imageHeightToWidthRatio = GTexture.pixelInset.height / GTexture.pixelInset.width;
 	
 	Rect inset = GTexture.pixelInset;
 	//Make the object full height
@@ -123,7 +123,7 @@ public void Start()
 		//if so, make it full width and give it a height which will maintain the aspect ratio
 		
 		inset.width = Screen.width;
-		inset.height = backgroundTextureRatio * inset.width;
+		inset.height = imageHeightToWidthRatio * inset.width;
 		
 	}
 	

@@ -615,9 +615,9 @@ public class GUIController_Game : MonoBehaviour
 			
 			// The empty bar spans the full screen width along the bottom edge. Its width is the
 			// value OnGUI uses to scale the full bar.
-			int DBINset2 = Screen.width;
+			int DBWidth = Screen.width;
 			Rect DBINset3 = DistanceBarEmpty.pixelInset;
-			DBINset3.width = DBINset2;
+			DBINset3.width = DBWidth;
 			DistanceBarEmpty.pixelInset = DBINset3;
 			
 			int DBx = 0; 

@@ -506,11 +506,11 @@ public class GameLogic : MonoBehaviour
 		Destroy(gateObject); 
 	}
 	
-	public void ExplodePipe(GameObject gateObject)
+	public void ExplodePipe(GameObject pipeObject)
 	{
 		// The pipe is removed through its parent, so the whole pipe object goes, not just the part
 		// that was hit.
-		Destroy(gateObject.transform.parent.gameObject);
+		Destroy(pipeObject.transform.parent.gameObject);
 	}
 	
 	public void ExplodeRocket(GameObject rocketObject)

@@ -163,11 +163,11 @@ public class MenuMainController : MonoBehaviour
 	{
 	
 		// Both corridors move toward negative z at one unit per second.
-		float tmpCorridor1Speed = ( menuCorridor1.position.z - Time.deltaTime );
-        menuCorridor1.position = new Vector3(menuCorridor1.position.x, menuCorridor1.position.y, tmpCorridor1Speed );
+		float tmpCorridor1Z = ( menuCorridor1.position.z - Time.deltaTime );
+        menuCorridor1.position = new Vector3(menuCorridor1.position.x, menuCorridor1.position.y, tmpCorridor1Z );
         
-        float tmpCorridor2Speed = ( menuCorridor2.position.z - Time.deltaTime );
-        menuCorridor2.position = new Vector3(menuCorridor2.position.x, menuCorridor2.position.y, tmpCorridor2Speed );
+        float tmpCorridor2Z = ( menuCorridor2.position.z - Time.deltaTime );
+        menuCorridor2.position = new Vector3(menuCorridor2.position.x, menuCorridor2.position.y, tmpCorridor2Z );
         
         
         

@@ -220,8 +220,8 @@ public class GameTests
 		Assert.Single(Tagged("Corridor"));
 		Play.FlyTo(30);
 		EngineHost.Step(1);
-		Assert.Equal(new[] { 0f, 206 }, Tagged("Corridor").Select(c => c.transform.position.z).OrderBy(z => z));
-		Assert.Equal("SectorEnterance1", Tagged("SectorEnterance").Single(e => e.transform.position.z == 206).name);
+		Assert.Equal(new[] { 0f, Scenes.SectorLength }, Tagged("Corridor").Select(c => c.transform.position.z).OrderBy(z => z));
+		Assert.Equal("SectorEnterance1", Tagged("SectorEnterance").Single(e => e.transform.position.z == Scenes.SectorLength).name);
 		Play.FlyTo(440);
 		EngineHost.Step(1);
 		Assert.Equal(new[] { 412f, 618 }, Tagged("Corridor").Select(c => c.transform.position.z).OrderBy(z => z));
